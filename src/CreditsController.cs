@@ -1,0 +1,32 @@
+using UnityEngine;
+using DG.Tweening;
+
+public class CreditsController : MonoBehaviour {
+	public Transform scroller; 
+	public float initialPositionY;
+
+	// Use this for initialization
+	void Awake () {
+		initialPositionY = scroller.localPosition.y;
+	}
+	public void StartCreditsRoll()
+	{
+		// Kills every DOTween tween in the game, not only the scroller's.
+		DOTween.KillAll();
+		scroller.localPosition  = new Vector2(scroller.localPosition.x, initialPositionY);
+		scroller.DOLocalMoveY(3000, 22, false).SetEase(Ease.Linear).OnComplete(MoveDown);
+	}
+
+	void ScrollUp()
+	{
+		scroller.DOLocalMoveY(3000, 36, false).SetEase(Ease.Linear).OnComplete(MoveDown);
+
+	}	
+	void MoveDown()
+	{
+		// Uses this object's x, not the scroller's; restarts from -1000 and loops forever at the
+		// slower 36 s pace.
+		scroller.localPosition = new Vector2(transform.localPosition.x, -1000);
+		ScrollUp();
+	}
+}

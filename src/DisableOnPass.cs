@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class DisableOnPass : MonoBehaviour {
+	
+	// Update is called once per frame
+	void Update()
+	{
+		// Turns itself off once it is more than 26 units behind the player.
+		float playerZ = this.transform.position.z - PlayerMover.get.transform.position.z;
+
+		if (playerZ < -26) 
+		{
+			this.gameObject.SetActive (false);
+		}
+	}
+}

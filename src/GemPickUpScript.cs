@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class GemPickUpScript : MonoBehaviour
+{
+	void OnTriggerEnter(Collider other) 
+	{
+		if (other.tag == "Player")
+		{
+			// The gem count rises in both GameCore.PlayerData and DataHolder.
+			GameCore.PlayerData.Gem++;
+			DataHolder.Gem++;
+			SoundController.get.GemSFX ();
+			this.gameObject.SetActive (false);
+		}
+	}
+}
