@@ -33,10 +33,10 @@ public class CoinNumber : MonoBehaviour
 		{
 			CoinNo = Mathf.Lerp (CoinNo, CoinNoTo, Time.deltaTime * 10);
 		} 
-		else if(CoinNo >50)
+
+		if(CoinNo >50)
 		{
-			// Mission progress is pushed only when the shown count is above both the target and
-			// 50.
+			// Above 50 the shown count is pushed to the missions every frame.
 			MissionManager.CoinsCollected = (int)CoinNo;
 			MissionManager.get.UpdateMission ();
 		}

@@ -97,4 +97,12 @@ public class GameCore : MonoBehaviour
     {
         Application.runInBackground = true;
     }
+
+    /// <summary>
+    /// A reloaded GamePlay starts before Play again; the field is cleared so no start event fires.
+    /// </summary>
+    private void OnLevelWasLoaded()
+    {
+        isGameStart = false;
+    }
 }

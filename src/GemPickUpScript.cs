@@ -9,6 +9,7 @@ public class GemPickUpScript : MonoBehaviour
 			// The gem count rises in both GameCore.PlayerData and DataHolder.
 			GameCore.PlayerData.Gem++;
 			DataHolder.Gem++;
+			MissionManager.get.PickUpGem();
 			SoundController.get.GemSFX ();
 			this.gameObject.SetActive (false);
 		}

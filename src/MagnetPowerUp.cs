@@ -7,6 +7,7 @@ public class MagnetPowerUp : MonoBehaviour
         if (other.tag == "Player")
         {
             SoundController.get.MagnetSFX();
+            MissionManager.get.PickUpMagnet();
             // The bar is found by child name and then refilled, so renaming MagnetDuration or
             // CoinMagnet breaks these lookups.
             foreach (Transform child in PowerUpDurationController.get.transform)

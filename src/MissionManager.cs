@@ -71,6 +71,9 @@ public class MissionManager : MonoBehaviour {
 	}
 	void OnEnable () 
 	{
+		// The stage is not saved, so it is found again from the saved flags at each opening.
+		CheckMissionSet ();
+
 		// Stage numbers 1 to 6 pick a mission set; any other value leaves the three lines with
 		// their previous text.
 		txtcurrentMission.text = "Mission " + DataHolder.currentMission;
@@ -172,8 +175,7 @@ public class MissionManager : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Each check also needs the earlier stage's flags, because only the matching set's flags are
-	/// tested and every set points the stage at the next one.
+	/// Each set is checked in order, so every completed set carries the stage on to the next one.
 	/// </summary>
 	void CheckMissionSet ()
 	{
@@ -183,16 +185,19 @@ public class MissionManager : MonoBehaviour {
 			Debug.Log ("Mission set 1 completed");
 			DataHolder.MissionSet1 = 1;
 			DataHolder.currentMission = 2;
+		}
 		//Mission 2
-		} else if (DataHolder.Mission2_1 == 1 && DataHolder.Mission2_2 == 1 && DataHolder.Mission2_3 == 1) {
+		if (DataHolder.Mission2_1 == 1 && DataHolder.Mission2_2 == 1 && DataHolder.Mission2_3 == 1) {
 			DataHolder.MissionSet2 = 1;
 			DataHolder.currentMission = 3;
+		}
 		//Mission 3
-		} else if (DataHolder.Mission3_1 == 1 && DataHolder.Mission3_2 == 1 && DataHolder.Mission3_3 == 1) {
+		if (DataHolder.Mission3_1 == 1 && DataHolder.Mission3_2 == 1 && DataHolder.Mission3_3 == 1) {
 			DataHolder.MissionSet3 = 1;
 			DataHolder.currentMission = 4;
+		}
 		//Mission 4
-		} else if (DataHolder.Mission4_1 == 1 && DataHolder.Mission4_2 == 1 && DataHolder.Mission4_3 == 1) {
+		if (DataHolder.Mission4_1 == 1 && DataHolder.Mission4_2 == 1 && DataHolder.Mission4_3 == 1) {
 			DataHolder.MissionSet4 = 1;
 			DataHolder.currentMission = 5;
 		}
@@ -200,8 +205,9 @@ public class MissionManager : MonoBehaviour {
 		if (DataHolder.Mission5_1 == 1 && DataHolder.Mission5_2 == 1 && DataHolder.Mission5_3 == 1) {
 			DataHolder.MissionSet5 = 1;
 			DataHolder.currentMission = 6;
+		}
 		//Mission 6
-		} else if (DataHolder.Mission6_1 == 1 && DataHolder.Mission6_2 == 1 && DataHolder.Mission6_3 == 1) {
+		if (DataHolder.Mission6_1 == 1 && DataHolder.Mission6_2 == 1 && DataHolder.Mission6_3 == 1) {
 			DataHolder.MissionSet6 = 1;
 			// Stage 6 is the last, so finishing it keeps the stage at 6.
 			DataHolder.currentMission = 6;

@@ -23,19 +23,16 @@ public class PlayerSpawner : MonoBehaviour
     }
 
     /// <summary>
-    /// The start event is subscribed but has no handler body, so nothing spawns from it.
+    /// Spawns the chosen racer when the game starts.
     /// </summary>
     void HandleOnIsGameStartChanged()
     {
-
+        SpawnCharacter();
     }
 
     void SpawnCharacter()
     {
-
-        // The selection is cleared first, so the empty branch always runs and Bayaw is spawned.
-        GameCore.PlayerData.CharacterSelected = string.Empty;
-
+        // An empty selection spawns Bayaw.
         if (GameCore.PlayerData.CharacterSelected == string.Empty)
         {
             GameObject temp = (GameObject)Instantiate(Bayaw, transform.position, Quaternion.identity);

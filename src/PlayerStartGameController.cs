@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using DG.Tweening;
-using com.ootii.Messages;
 
 /// <summary>
 /// Shows one character from the array, then on game start reparents it under PlayerHolder and

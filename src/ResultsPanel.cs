@@ -54,8 +54,7 @@ public class ResultsPanel : MonoBehaviour {
 			DataHolder.RoxasUsed += 1;
 			DataHolder.RoxasUsedTmp += 1;
 			DataHolder.RoxasUsedLast += 1;
-			// Increments by one per run rather than by distance.
-			DataHolder.RoxasTraveledLast += 1;
+			DataHolder.RoxasTraveledLast += Mathf.RoundToInt(DistanceTo);
 		}
 		else if(DataHolder.CharacterSelected == "Binay")
 		{
@@ -64,7 +63,7 @@ public class ResultsPanel : MonoBehaviour {
 			DataHolder.BinayUsed += 1;
 			DataHolder.BinayUsedTmp += 1;
 			DataHolder.BinayUsedLast += 1;
-			DataHolder.BinayTraveledLast += 1;
+			DataHolder.BinayTraveledLast += Mathf.RoundToInt(DistanceTo);
 		}
 		else if(DataHolder.CharacterSelected == "Poe")
 		{
@@ -73,7 +72,7 @@ public class ResultsPanel : MonoBehaviour {
 			DataHolder.PoeUsed += 1;
 			DataHolder.PoeUsedTmp += 1;
 			DataHolder.PoeUsedLast += 1;
-			DataHolder.PoeTraveledLast += 1;
+			DataHolder.PoeTraveledLast += Mathf.RoundToInt(DistanceTo);
 		}
 		else if(DataHolder.CharacterSelected == "Miriam")
 		{
@@ -82,7 +81,7 @@ public class ResultsPanel : MonoBehaviour {
 			DataHolder.MiriamUsed += 1;
 			DataHolder.MiriamUsedTmp += 1;
 			DataHolder.MiriamUsedLast += 1;
-			DataHolder.MiriamTraveledLast += 1;
+			DataHolder.MiriamTraveledLast += Mathf.RoundToInt(DistanceTo);
 		}
 		else if(DataHolder.CharacterSelected == "Bayaw")
 		{
@@ -91,7 +90,7 @@ public class ResultsPanel : MonoBehaviour {
 			DataHolder.BayawUsed += 1;
 			DataHolder.BayawUsedTmp += 1;
 			DataHolder.BayawUsedLast += 1;
-			DataHolder.BayawTraveledLast += 1;
+			DataHolder.BayawTraveledLast += Mathf.RoundToInt(DistanceTo);
 		}
 		else if(DataHolder.CharacterSelected == "Duterte")
 		{
@@ -100,7 +99,7 @@ public class ResultsPanel : MonoBehaviour {
 			DataHolder.DuterteUsed += 1;
 			DataHolder.DuterteUsedTmp += 1;
 			DataHolder.DuterteUsedLast += 1;
-			DataHolder.DuterteTraveledLast += 1;
+			DataHolder.DuterteTraveledLast += Mathf.RoundToInt(DistanceTo);
 		}
 		// Saves after all counters are updated so the write includes this run.
 		DataHolder.get.Save();

@@ -24,6 +24,7 @@ public class SackScript : MonoBehaviour {
 			// Sets a target that is 50 above the current count rather than adding to the count
 			// directly.
 			CoinNumber.CoinNoTo = (int)CoinNumber.CoinNo + 50;
+			MissionManager.get.PickUpSack();
 			PlayerMover.Instance.PlayCoinParticle();
 			transform.gameObject.SetActive(false);
 		}

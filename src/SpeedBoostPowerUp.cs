@@ -8,6 +8,7 @@ public class SpeedBoostPowerUp : MonoBehaviour
         SoundController.get.SpeedUpSFX();
         if (other.tag == "Player")
         {
+            MissionManager.get.PickUpSpeedUp();
             // The duration object is found by name. It is activated before Replenish so that Awake
             // has set SpeedBoostDuration.get and OnEnable has saved the base speed.
             foreach (Transform child in PowerUpDurationController.get.transform)
