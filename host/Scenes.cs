@@ -194,7 +194,6 @@ public static class Scenes
         car.AddComponent<CapsuleCollider>();
         car.AddComponent<BoxCollider>();
         PlayerMover mover = car.AddComponent<PlayerMover>();
-        mover.MovementSpeed = 20f;
         mover.grounded = true;
         mover.cameraMover = cameraMover;
         mover.CoinEffect = Add<ParticleSystem>("CoinEffect", car, 0f, 1f);

@@ -5,7 +5,6 @@ using UnityEngine;
 /// </summary>
 public class PlayerMidCollider : MonoBehaviour {
 
-	Transform OtherObject;
 	public static PlayerMidCollider get;
 	void Awake () {
 		get = this;
@@ -13,14 +12,15 @@ public class PlayerMidCollider : MonoBehaviour {
 	void OnTriggerEnter (Collider other)
 	{
 		if (other.tag == "Obstacle") {
-			// Remembers the last obstacle touched so DestroyOther can hide it; calling that first
-			// would fail on a null field.
-			OtherObject = other.gameObject.transform;
 			PlayerMover.get.otherRB = other.gameObject.GetComponent<Rigidbody> ();
 			PlayerMover.get.MidCollide ();
 		}
 	}
+	/// <summary>
+	/// Hides the obstacle that ended the run; this collider and the side collider both hand it to
+	/// PlayerMover.
+	/// </summary>
 	public void DestroyOther () {
-		OtherObject.gameObject.SetActive (false);
+		PlayerMover.get.otherRB.gameObject.SetActive (false);
 	}
 }

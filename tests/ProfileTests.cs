@@ -1,18 +1,8 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
-public class ProfileTests
+public class ProfileTests : GameTest
 {
-    public ProfileTests()
-    {
-        Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json"));
-        Engine.Reset();
-    }
-
     [Fact]
     public void DataHolderSavesAndLoadsThroughPlayerPrefs()
     {

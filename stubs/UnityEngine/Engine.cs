@@ -12,6 +12,8 @@ namespace UnityEngine
         const float FixedStep = 0.02f;
         // Slack for comparing times, so a wait of 0.3 s ends after three frames of 0.1 s.
         const double Epsilon = 1e-5;
+        // How long an asynchronous scene load takes, as loading a scene does on a device.
+        const double AsyncLoadSeconds = 1.6;
 
         class Invocation
         {
@@ -42,6 +44,7 @@ namespace UnityEngine
 
         static bool building;
         static string pendingLoad;
+        static double pendingLoadAt;
         static double time;
         static double fixedTime;
         static int frame;
@@ -115,6 +118,7 @@ namespace UnityEngine
         internal static void RequestLoad(string name, AsyncOperation operation)
         {
             pendingLoad = name;
+            pendingLoadAt = operation != null ? time + AsyncLoadSeconds : 0;
             if (operation != null)
                 pendingOperations.Add(operation);
         }
@@ -151,7 +155,7 @@ namespace UnityEngine
             Broadcast("LateUpdate");
 
             FlushDestroys();
-            if (pendingLoad != null)
+            if (pendingLoad != null && time + Epsilon >= pendingLoadAt)
             {
                 string name = pendingLoad;
                 pendingLoad = null;
