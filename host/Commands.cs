@@ -152,26 +152,9 @@ public class Commands
         for (int i = 0; i < n; i++)
         {
             Engine.Step(FrameTime);
-            if (WaitingForWeb())
+            if (Engine.WaitingForWeb)
                 System.Threading.Thread.Sleep((int)(FrameTime * 1000f));
         }
-    }
-
-    // The stand-in's engine does not tell, so its coroutine list is looked at directly.
-    static readonly FieldInfo CoroutineList = typeof(Engine).GetField("coroutines", BindingFlags.NonPublic | BindingFlags.Static);
-    static readonly FieldInfo WaitFor = typeof(Coroutine).GetField("waitFor", BindingFlags.NonPublic | BindingFlags.Instance);
-
-    static bool WaitingForWeb()
-    {
-        if (CoroutineList == null || WaitFor == null)
-            return false;
-        foreach (object co in (IEnumerable)CoroutineList.GetValue(null))
-        {
-            WWW www = WaitFor.GetValue(co) as WWW;
-            if (www != null && !www.isDone)
-                return true;
-        }
-        return false;
     }
 
     string Now()
@@ -278,9 +261,7 @@ public class Commands
     /// <summary>The object's components, its Transform first.</summary>
     public static List<Component> ComponentsOf(GameObject go)
     {
-        // The stand-in's GameObject offers no GetComponents; its list is read directly.
-        FieldInfo field = typeof(GameObject).GetField("components", BindingFlags.Instance | BindingFlags.NonPublic);
-        return new List<Component>((IEnumerable<Component>)field.GetValue(go));
+        return new List<Component>(go.GetComponents<Component>());
     }
 
     // ---- show ----

@@ -62,6 +62,15 @@ namespace UnityEngine
             get { return objects.ToArray(); }
         }
 
+        /// <summary>
+        /// True while a coroutine waits for a WWW request still out; the host then runs its frames
+        /// in real time so the answer can arrive.
+        /// </summary>
+        public static bool WaitingForWeb
+        {
+            get { return coroutines.Exists(co => !co.done && co.waitFor is WWW www && !www.isDone); }
+        }
+
         // ---- Scenes ----
 
         public static void RegisterScene(string name, Action build)

@@ -59,6 +59,20 @@ namespace UnityEngine
         }
 
         /// <summary>
+        /// Every component that is a T, in the order they were added (the Transform first).
+        /// </summary>
+        public T[] GetComponents<T>()
+        {
+            List<T> found = new List<T>();
+            foreach (Component c in components)
+            {
+                if (c is T t)
+                    found.Add(t);
+            }
+            return found.ToArray();
+        }
+
+        /// <summary>
         /// At play time the new component gets Awake and OnEnable at once; while a scene is being
         /// built they wait until the builder returns.
         /// </summary>
