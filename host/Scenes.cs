@@ -534,11 +534,16 @@ public static class Scenes
         for (int i = 0; i < 4; i++)
             ObstacleGroup("ObstacleGroup" + (i + 1), obstacles.gameObject, 60f * (i + 1), i < 2, i % 2 == 0);
 
-        // Areas, two laid from z = 0 and one spare.
+        // Areas, two laid from z = 0 and one spare; each switches off once its end is passed, so
+        // it goes back to the pool.
         AreaPooling areas = Add<AreaPooling>("AreaPooling");
         areas.PieceLength = 400f;
         for (int i = 0; i < 3; i++)
-            Add<NextAreaTrigger>("Area" + (i + 1), areas.gameObject, 0f, 0f, 400f * i).gameObject.SetActive(i < 2);
+        {
+            GameObject area = Add<NextAreaTrigger>("Area" + (i + 1), areas.gameObject, 0f, 0f, 400f * i).gameObject;
+            Obj("AreaEnd", area, 0f, 0f, 400f).AddComponent<DisableParentOnPass>();
+            area.SetActive(i < 2);
+        }
 
         // A coin row already on the road, far enough ahead to meet the car some 10 s after Play,
         // and a roadblock that stays on the road (not pooled) to crash into.

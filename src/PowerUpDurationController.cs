@@ -18,6 +18,8 @@ public class PowerUpDurationController : MonoBehaviour {
 		if(Input.GetKeyDown(KeyCode.S))
 		{
 			SpeedBoostDuration.SetActive(true);
+			// As a pick-up does, the boost is given its duration by the nitro level.
+			SpeedBoostDuration.GetComponent<SpeedBoostDuration>().Replenish();
 		}
 	}
 }

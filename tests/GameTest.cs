@@ -30,6 +30,8 @@ public abstract class GameTest : IDisposable
 
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json"));
         Environment.SetEnvironmentVariable("http_proxy", null);
+        DarkTonic.MasterAudio.MasterAudio.BusVolumes.Clear();
+        DarkTonic.MasterAudio.MasterAudio.GroupVolumes.Clear();
         Console.SetOut(Log);
         Engine.Reset();
         UnityEngine.Random.InitState(7);
