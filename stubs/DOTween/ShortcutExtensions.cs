@@ -44,13 +44,7 @@ namespace DG.Tweening
         /// </summary>
         public static Tweener DORotate(this Transform target, Vector3 endValue, float duration)
         {
-            Vector3 from = Vector3.zero;
-            Vector3 delta = Vector3.zero;
-            return DOTween.Add(target, duration, () =>
-            {
-                from = target.rotation.eulerAngles;
-                delta = AngleDelta(from, endValue);
-            }, e => target.rotation = Quaternion.Euler(from.x + delta.x * e, from.y + delta.y * e, from.z + delta.z * e));
+            return Rotate(target, endValue, duration, false);
         }
 
         /// <summary>
@@ -58,13 +52,25 @@ namespace DG.Tweening
         /// </summary>
         public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration)
         {
+            return Rotate(target, endValue, duration, true);
+        }
+
+        static Tweener Rotate(Transform target, Vector3 endValue, float duration, bool local)
+        {
             Vector3 from = Vector3.zero;
             Vector3 delta = Vector3.zero;
             return DOTween.Add(target, duration, () =>
             {
-                from = target.localRotation.eulerAngles;
+                from = (local ? target.localRotation : target.rotation).eulerAngles;
                 delta = AngleDelta(from, endValue);
-            }, e => target.localRotation = Quaternion.Euler(from.x + delta.x * e, from.y + delta.y * e, from.z + delta.z * e));
+            }, e =>
+            {
+                Quaternion r = Quaternion.Euler(from.x + delta.x * e, from.y + delta.y * e, from.z + delta.z * e);
+                if (local)
+                    target.localRotation = r;
+                else
+                    target.rotation = r;
+            });
         }
 
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
