@@ -269,12 +269,12 @@ public static class Scenes
         toggle.AddComponent<Button>().onClick.AddListener(option.TutorialOnOff);
         UIButton("SettingsBack", holder, () => { settings.BackButton(); settingsTween.Hide(); });
 
-        // Character choice: CharacterButtons sits on the pop-up (its Start runs at load).
+        // Character choice: CharacterButtons sits on the holder, beside the buttons that call it.
         popUp = PopUp("Character", canvas, out holder, out backdrop);
         CharacterPopUpTweenController characterTween = popUp.AddComponent<CharacterPopUpTweenController>();
         characterTween.holder = holder;
         characterTween.blackBG = backdrop;
-        CharacterButtons characters = popUp.AddComponent<CharacterButtons>();
+        CharacterButtons characters = holder.AddComponent<CharacterButtons>();
         UIButton("BinayButton", holder, characters.btnBinay);
         UIButton("RoxasButton", holder, characters.btnRoxas);
         UIButton("PoeButton", holder, characters.btnPoe);
@@ -312,7 +312,10 @@ public static class Scenes
         GameObject main = Obj("MainMenu", canvas);
         MainMenuTweenController tween = main.AddComponent<MainMenuTweenController>();
         MainMenuButton menu = main.AddComponent<MainMenuButton>();
-        main.AddComponent<MainMenuBGMController>();
+        // The inspector wires the Settings sliders to the menu music's handlers as well.
+        MainMenuBGMController bgm = main.AddComponent<MainMenuBGMController>();
+        settings.MusicVolumeSlider.onValueChanged.AddListener(bgm.MusicVolumeChange);
+        settings.SFXVolumeSlider.onValueChanged.AddListener(bgm.SoundFXVolumeChange);
         tween.title = Add<Image>("Title", main, 0f, 300f).transform;
         tween.playButton = UIButton("PlayButton", main, menu.PlayButton, 0f, 0f).transform;
         tween.upgradeButton = UIButton("UpgradeButton", main, () => { menu.UpsButton(); upgradeTween.Show(); }, -200f, -300f).transform;
@@ -490,6 +493,8 @@ public static class Scenes
         pool.myObjects = new System.Collections.Generic.List<Objects>();
         PoolEntry(pool, Vehicle("Bus", prefabs, 10f), 1);
         PoolEntry(pool, Vehicle("Bus2", prefabs, 8f), 1);
+        PoolEntry(pool, Vehicle("Jeepney", prefabs, 9f), 1);
+        PoolEntry(pool, Vehicle("Jeepney2", prefabs, 7f), 1);
         PoolEntry(pool, CoinRow("Coin", prefabs), 3);
         PoolEntry(pool, PickUp<MagnetPowerUp>("MagnetPwr", prefabs), 1);
         PoolEntry(pool, PickUp<SpeedBoostPowerUp>("SpeedPwr", prefabs), 1);
@@ -500,10 +505,7 @@ public static class Scenes
         sack.AddComponent<CoinParent>();
         PickUp<SackScript>("Sack", sack);
         PoolEntry(pool, sack, 1);
-        GameObject truck = Tag(Obj("Truck", prefabs), "Obstacle");
-        Body(truck);
-        truck.AddComponent<ObjectLimiter>();
-        truck.AddComponent<Ylimiter>();
+        GameObject truck = Obstacle("Truck", prefabs);
         truck.AddComponent<MeshRenderer>();
         truck.AddComponent<MaterialRandomizer>().Materials = new[] { Mat("TruckRed"), Mat("TruckBlue"), Mat("TruckGreen") };
         PoolEntry(pool, truck, 1);
@@ -516,6 +518,8 @@ public static class Scenes
         Body(cone);
         cone.AddComponent<Ylimiter>();
         PoolEntry(pool, cone, 1);
+        foreach (string name in new[] { "RoadConstruction", "Vendor", "VendorWithCustomer", "Tricycle" })
+            PoolEntry(pool, Obstacle(name, prefabs), 1);
 
         // Road pieces, three laid from z = 0 and one spare.
         RoadPooling roads = Add<RoadPooling>("RoadPooling");
@@ -528,11 +532,11 @@ public static class Scenes
             piece.SetActive(i < 3);
         }
 
-        // Obstacle groups, two laid ahead and two spare.
+        // Obstacle groups of three kinds in turn, two laid ahead and two spare.
         ObstaclePooling obstacles = Add<ObstaclePooling>("ObstaclePooling");
         obstacles.PieceLength = 60f;
         for (int i = 0; i < 4; i++)
-            ObstacleGroup("ObstacleGroup" + (i + 1), obstacles.gameObject, 60f * (i + 1), i < 2, i % 2 == 0);
+            ObstacleGroup("ObstacleGroup" + (i + 1), obstacles.gameObject, 60f * (i + 1), i < 2, i % 3);
 
         // Areas, two laid from z = 0 and one spare; each switches off once its end is passed, so
         // it goes back to the pool.
@@ -548,10 +552,17 @@ public static class Scenes
         // A coin row already on the road, far enough ahead to meet the car some 10 s after Play,
         // and a roadblock that stays on the road (not pooled) to crash into.
         CoinRow("CoinRow", null, 300f);
-        GameObject roadblock = Tag(Obj("Roadblock", null, LaneX, 0f, 600f), "Obstacle");
-        Body(roadblock);
-        roadblock.AddComponent<ObjectLimiter>();
-        roadblock.AddComponent<Ylimiter>();
+        Obstacle("Roadblock", null, LaneX, 600f);
+    }
+
+    /// <summary>An obstacle that stays kinematic until hit, and then in the lanes.</summary>
+    static GameObject Obstacle(string name, GameObject parent, float x = 0f, float z = 0f)
+    {
+        GameObject obstacle = Tag(Obj(name, parent, x, 0f, z), "Obstacle");
+        Body(obstacle);
+        obstacle.AddComponent<ObjectLimiter>();
+        obstacle.AddComponent<Ylimiter>();
+        return obstacle;
     }
 
     /// <summary>A pool entry; each copy is also switched off once it falls behind the player.</summary>
@@ -595,39 +606,59 @@ public static class Scenes
     }
 
     /// <summary>
-    /// An obstacle group, of one of two kinds: spawn points for vehicles or fixed obstacles, a coin
-    /// row, pick-ups (the first kind also a random PowerUp), a jump-over trigger, and props that
-    /// switch off once passed. SpawnTrigger on the group itself asks for the next group and hands
-    /// this one back when the player is 100 past it.
+    /// An obstacle group, of one of three kinds: vehicles, fixed obstacles, or the rallyists,
+    /// road works, vendors and tricycle that the missions count. Each has a coin row, spawn points,
+    /// jump-over triggers and props that switch off once passed; the first two pick-ups too (the
+    /// first also a random PowerUp). SpawnTrigger on the group itself asks for the next group and
+    /// hands this one back when the player is 100 past it.
     /// </summary>
-    static void ObstacleGroup(string name, GameObject parent, float z, bool active, bool vehicles)
+    static void ObstacleGroup(string name, GameObject parent, float z, bool active, int kind)
     {
         GameObject group = Obj(name, parent, 0f, 0f, z);
         group.AddComponent<SpawnTrigger>();
         Grabber("CoinSpawn", group, ItemGrabber.ITEMS.Coin, -1.39f, 10f);
-        JumpOverTrigger jump = Trigger("JumpOver", group, 1.39f, 2f, 30f).AddComponent<JumpOverTrigger>();
-        if (vehicles)
+        if (kind == 0)
         {
             Grabber("BusSpawn", group, ItemGrabber.ITEMS.Bus, 4.66f, 40f, ItemGrabber.DIRECTION.Backward);
+            Grabber("JeepneySpawn", group, ItemGrabber.ITEMS.Jeepney, -4.66f, 25f);
             Grabber("TruckSpawn", group, ItemGrabber.ITEMS.Truck, 1.39f, 30f);
             Grabber("PowerUp", group, ItemGrabber.ITEMS.PowerUp, 1.39f, 10f);
             Grabber("MagnetSpawn", group, ItemGrabber.ITEMS.MagnetPwr, -1.39f, 45f);
             Grabber("GemSpawn", group, ItemGrabber.ITEMS.GemPwr, 4.66f, 15f);
-            jump.obstacle = JumpOverTrigger.Obstacle.Truck;
+            JumpOver("JumpOver", group, JumpOverTrigger.Obstacle.Truck, 1.39f, 30f);
         }
-        else
+        else if (kind == 1)
         {
             Grabber("ConcreteSpawn", group, ItemGrabber.ITEMS.Concrete, 1.39f, 30f);
             Grabber("ConeSpawn", group, ItemGrabber.ITEMS.TrafficCone, -4.66f, 20f);
             Grabber("SpeedSpawn", group, ItemGrabber.ITEMS.SpeedPwr, -1.39f, 45f);
             Grabber("SackSpawn", group, ItemGrabber.ITEMS.SackPwr, 4.66f, 15f);
-            jump.obstacle = JumpOverTrigger.Obstacle.NormalObstacle;
+            JumpOver("JumpOver", group, JumpOverTrigger.Obstacle.NormalObstacle, 1.39f, 30f);
+        }
+        else
+        {
+            Obstacle("Rallyist", group, -1.39f, 20f);
+            JumpOver("RallyistJumpOver", group, JumpOverTrigger.Obstacle.Rallyist, -1.39f, 20f);
+            Grabber("RoadConsSpawn", group, ItemGrabber.ITEMS.RoadCons, 1.39f, 30f);
+            JumpOver("JumpOver", group, JumpOverTrigger.Obstacle.RoadConstruction, 1.39f, 30f);
+            Grabber("VendorSpawn", group, ItemGrabber.ITEMS.Vendor, 4.66f, 10f);
+            JumpOver("VendorJumpOver", group, JumpOverTrigger.Obstacle.Vendor, 4.66f, 10f);
+            Grabber("VendorWithCustomerSpawn", group, ItemGrabber.ITEMS.VendorWithCustomer, -4.66f, 40f);
+            JumpOver("VendorWithCustomerJumpOver", group, JumpOverTrigger.Obstacle.Vendor, -4.66f, 40f);
+            Grabber("TricycleSpawn", group, ItemGrabber.ITEMS.Tricycle, -1.39f, 50f);
+            JumpOver("TricycleJumpOver", group, JumpOverTrigger.Obstacle.Tricycle, -1.39f, 50f);
+            Grabber("ParkedJeepneySpawn", group, ItemGrabber.ITEMS.Jeepney, 4.66f, 45f, ItemGrabber.DIRECTION.StayPut);
         }
         GameObject props = Obj("Props", group);
         Obj("Signboard", props, 7f, 0f, 5f).AddComponent<DisableOnPass>();
         Obj("Lamppost", props, -7f, 0f, 25f).AddComponent<ObjectDeactivator>();
         Obj("PropsEnd", props, 7f, 0f, 55f).AddComponent<DisableParentOnPass>();
         group.SetActive(active);
+    }
+
+    static void JumpOver(string name, GameObject group, JumpOverTrigger.Obstacle kind, float x, float z)
+    {
+        Trigger(name, group, x, 2f, z).AddComponent<JumpOverTrigger>().obstacle = kind;
     }
 
     static void Grabber(string name, GameObject group, ItemGrabber.ITEMS item, float x, float z, ItemGrabber.DIRECTION direction = ItemGrabber.DIRECTION.Forward)

@@ -11,8 +11,7 @@ public class CreditsController : MonoBehaviour {
 	}
 	public void StartCreditsRoll()
 	{
-		// Kills every DOTween tween in the game, not only the scroller's.
-		DOTween.KillAll();
+		scroller.DOKill();
 		scroller.localPosition  = new Vector2(scroller.localPosition.x, initialPositionY);
 		scroller.DOLocalMoveY(3000, 22, false).SetEase(Ease.Linear).OnComplete(MoveDown);
 	}

@@ -17,12 +17,13 @@ public class CreditsTweenController : MonoBehaviour {
 	
 	public void Show()
 	{
+		if(GameCore.Instance.hasOpenPopUp)
+			return;
+
 		if(!isOkToShow)
 			return;
 
 		isOkToShow = false;
-		// Starts the roll before showing; its KillAll would also cancel any tween started earlier
-		// in this method.
 		creditsController.StartCreditsRoll();
 
 		holder.SetActive(true);

@@ -14,8 +14,7 @@ public class DataHolder : MonoBehaviour
     public static int currentMission = 1;
     public static int Gem;
     /// <summary>
-    /// Load overwrites this initializer. On a fresh install, where the key is missing, GetInt
-    /// returns 0, so the starting value of 1 only holds until the first Load.
+    /// Load overwrites this initializer. On a fresh install, where the key is missing, it reads 1.
     /// </summary>
     public static int TutorialOnOff = 1;
 
@@ -103,8 +102,7 @@ public class DataHolder : MonoBehaviour
     public static int TutorialDone;
 
     /// <summary>
-    /// Load overwrites both of these. With no saved keys, GetFloat returns 0, so on first run the
-    /// volumes load as 0 rather than 1.
+    /// Load overwrites both of these. With no saved keys they read 1, as on first run.
     /// </summary>
     public static float MusicVolumeValue = 1f, SFXVolumeValue = 1f;
     public static string CharacterSelected = string.Empty;
@@ -266,9 +264,8 @@ public class DataHolder : MonoBehaviour
     }
 
     /// <summary>
-    /// Every missing key reads back as 0 or 0.0, never as the field initializer. A first run
-    /// therefore starts with zero coins, gems, levels and mission progress, and with TutorialOnOff
-    /// and both volumes at 0.
+    /// Every missing key reads back as 0 or 0.0, except TutorialOnOff and both volumes, which read
+    /// 1. A first run therefore starts with zero coins, gems, levels and mission progress.
     /// </summary>
     public void Load()
     {
@@ -313,11 +310,11 @@ public class DataHolder : MonoBehaviour
 
         VolumeChanged = PlayerPrefs.GetFloat("VolumeChanged");
         TutorialDone = PlayerPrefs.GetInt("TutorialDone");
-        TutorialOnOff = PlayerPrefs.GetInt("TutorialOnOff");
+        TutorialOnOff = PlayerPrefs.GetInt("TutorialOnOff", 1);
 
 
-        MusicVolumeValue = PlayerPrefs.GetFloat("MusicVolumeValue");
-        SFXVolumeValue = PlayerPrefs.GetFloat("SFXVolumeValue");
+        MusicVolumeValue = PlayerPrefs.GetFloat("MusicVolumeValue", 1f);
+        SFXVolumeValue = PlayerPrefs.GetFloat("SFXVolumeValue", 1f);
 
         RoxasUsed = PlayerPrefs.GetInt("RoxasUsed");
         RoxasUsedLast = PlayerPrefs.GetInt("RoxasUsedLast");

@@ -109,10 +109,8 @@ public class ItemGrabber : MonoBehaviour
                                 else if(direction == DIRECTION.StayPut)
                                 {
                                     // Requires a VehicleMover on the pooled root, otherwise
-                                    // GetComponent returns null and this line throws. The zero
-                                    // speed is written to the pooled object and is not restored
-                                    // here, so it carries over to the next time that copy is
-                                    // reused.
+                                    // GetComponent returns null and this line throws. VehicleMover
+                                    // gets its own speed back when the copy is switched off.
                                     child.transform.GetComponent<VehicleMover>().movementSpeed = 0;
                                     child.transform.rotation = transform.rotation;
                                 }

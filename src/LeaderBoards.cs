@@ -204,7 +204,7 @@ public class LeaderBoards : MonoBehaviour
 				RoundToTmp = highscoresList[j].use / 1000f;
 				txtMostUsed[j].text = " - " + System.Math.Round(RoundToTmp,2) + "K";
 			}
-			else if (highscoresList[j].use < 1000) {
+			else {
 				txtMostUsed[j].text = " - " + highscoresList[j].use;
 			}
 		}
@@ -257,7 +257,7 @@ public class LeaderBoards : MonoBehaviour
 				RoundToTmp = highscoresList[j].distanceReached/1000f;
 				txtTraveledDistance[j].text = " - " + System.Math.Round(RoundToTmp,2) + "K";
 			}
-			else if (highscoresList[j].distanceReached < 1000) {
+			else {
 				txtTraveledDistance[j].text = " - " + highscoresList[j].distanceReached;
 			}
 		}
@@ -299,7 +299,7 @@ public class LeaderBoards : MonoBehaviour
 				RoundToTmp = OfflineMostUsed [i] / 1000;
 				txtMostUsed [i].text = " - " + System.Math.Round (RoundToTmp, 2) + "K";
 			}
-			else if (OfflineMostUsed [i] < 1000) {
+			else {
 				txtMostUsed [i].text = " - " + OfflineMostUsed [i];
 			}
 
@@ -347,7 +347,7 @@ public class LeaderBoards : MonoBehaviour
 				RoundToTmp = OfflineDistanceReached[i] / 1000;
 				txtTraveledDistance[i].text = " - " + System.Math.Round(RoundToTmp, 2) + "K";
 			}
-			else if (OfflineDistanceReached[i] < 1000) {
+			else {
 				txtTraveledDistance[i].text = " - " + OfflineDistanceReached[i];
 			}
 
@@ -403,7 +403,7 @@ public class LeaderBoards : MonoBehaviour
 				RoundToTmp = OfflineMostUsed [i] / 1000;
 				txtMostUsed [i].text = " - " + System.Math.Round (RoundToTmp, 2) + "K";
 			}
-			else if (OfflineMostUsed [i] < 1000) {
+			else {
 				txtMostUsed [i].text = " - " + OfflineMostUsed [i];
 			}
 
@@ -452,7 +452,7 @@ public class LeaderBoards : MonoBehaviour
 				RoundToTmp = OfflineDistanceReached[i] / 1000;
 				txtTraveledDistance[i].text = " - " + System.Math.Round(RoundToTmp, 2) + "K";
 			}
-			else if (OfflineDistanceReached[i] < 1000) {
+			else {
 				txtTraveledDistance[i].text = " - " + OfflineDistanceReached[i];
 			}
 

@@ -53,6 +53,7 @@ public class MainMenuButton : MonoBehaviour
         TV5GameButton.SetActive(false);
         FBGameButton.SetActive(false);
         TwitterGameButton.SetActive(false);
+        MainMenuTweenController.Instance.Hide();
 
         AdManager.Instance.isOkToShowInterstitial = true;
 

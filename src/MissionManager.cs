@@ -65,6 +65,10 @@ public class MissionManager : MonoBehaviour {
 	void Awake () 
 	{
 		get = this;
+		// The jump-over counters count a single run, and each run loads the scene anew.
+		JumpedOver = JumpedOverObstacle = JumpedOverTruck = JumpedOverJeepney = JumpedOverJeepneyWithPassenger = 0;
+		JumpedOverBus = JumpedOverCar = JumpedOverTricycle = JumpedOverRallyist = JumpedOverRoadConstruction = 0;
+		JumpedOverMayniladConstruction = JumpedOverVendor = 0;
 		// The panel fades through this object's own Image, so the script must sit on a UI object
 		// that has one.
 		MissionPanel = this.GetComponent<Image>();

@@ -27,9 +27,25 @@ public class PiecePooling : MonoBehaviour
             {
                 lastZ += PieceLength;
                 child.position = new Vector3(child.position.x, child.position.y, lastZ);
+                Restore(child);
                 child.gameObject.SetActive(true);
                 return;
             }
+        }
+    }
+
+    /// <summary>
+    /// Switches on again what a pass switched off inside a piece, so it comes back whole.
+    /// </summary>
+    static void Restore(Transform parent)
+    {
+        foreach (Transform child in parent)
+        {
+            if (child.GetComponent<DisableOnPass>() != null || child.GetComponent<ObjectDeactivator>() != null)
+                child.gameObject.SetActive(true);
+            if (child.GetComponent<DisableParentOnPass>() != null)
+                parent.gameObject.SetActive(true);
+            Restore(child);
         }
     }
 }

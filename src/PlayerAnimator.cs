@@ -21,6 +21,14 @@ public class PlayerAnimator : MonoBehaviour {
 		InvokeRepeating("RandomAnimation",1,UnityEngine.Random.Range(3,5));
 		initialRotation = transform.localRotation;
 	}
+	/// <summary>
+	/// The statics point at the character shown now, so the jump clips play on it.
+	/// </summary>
+	void OnEnable ()
+	{
+		get = this;
+		PlayerAnimation = GetComponent<Animation> ();
+	}
 	public void PlayHit () {
 		PlayerAnimation.CrossFade("hit");
 	}

@@ -14,6 +14,14 @@ public class PlayerMidCollider : MonoBehaviour {
 		if (other.tag == "Obstacle") {
 			PlayerMover.get.otherRB = other.gameObject.GetComponent<Rigidbody> ();
 			PlayerMover.get.MidCollide ();
+			// A vendor is known by its pool name, as ItemGrabber knows it; an incoming vehicle by
+			// VehicleMover's own direction test.
+			string otherName = other.gameObject.name.ToLower ();
+			if (otherName.Equals ("vendor") || otherName.Equals ("vendorwithcustomer"))
+				MissionManager.get.CrashToVendor ();
+			VehicleMover vehicle = other.gameObject.GetComponent<VehicleMover> ();
+			if (vehicle != null && vehicle.YRot > 0)
+				MissionManager.get.CrashToIncomingVehicle ();
 		}
 	}
 	/// <summary>

@@ -32,13 +32,13 @@ public class PlayerSideCollider : MonoBehaviour
         // relies on that system being played elsewhere.
         if(SmokeOrange.isPlaying)
         {
-            // RecoveryRate is not reset after healing, so once under zero a bump is removed every
-            // frame until the count hits zero.
+            // One bump heals every 5 seconds; the wait starts again after each heal.
             RecoveryRate -= Time.deltaTime;
 
             if (RecoveryRate < 0)
             {
                 IncreaseHealth();
+                RecoveryRate = 5f;
             }
         }
     }

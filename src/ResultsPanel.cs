@@ -32,7 +32,7 @@ public class ResultsPanel : MonoBehaviour {
 		}
 
 		DistanceTo = Distance.TraveledDistance;
-		CoinsTo = CoinNumber.CoinNo;
+		CoinsTo = CoinNumber.CoinNoTo;
 
 		DataHolder.Coin += CoinsTo;
 
@@ -43,7 +43,7 @@ public class ResultsPanel : MonoBehaviour {
 		GameAnalytics.NewProgressionEvent(GA_Progression.GAProgressionStatus.GAProgressionStatusComplete, "GameOver", Mathf.RoundToInt(DistanceTo));
 		//Game Analytics
 		//Get Total Coins
-		GameCore.PlayerData.Coin += (int)CoinNumber.CoinNo;
+		GameCore.PlayerData.Coin += (int)CoinNumber.CoinNoTo;
 
 		// Only these six names record stats; any other selection still gets coins but no
 		// per-character update.

@@ -16,14 +16,10 @@ public class SackScript : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider other)
 	{
-		// Plays for any collider entering, not just the player.
-		SoundController.get.SackSFX();
-
 		if(other.tag == "Player")
 		{
-			// Sets a target that is 50 above the current count rather than adding to the count
-			// directly.
-			CoinNumber.CoinNoTo = (int)CoinNumber.CoinNo + 50;
+			SoundController.get.SackSFX();
+			CoinNumber.CoinNoTo += 50;
 			MissionManager.get.PickUpSack();
 			PlayerMover.Instance.PlayCoinParticle();
 			transform.gameObject.SetActive(false);

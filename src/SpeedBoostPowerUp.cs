@@ -5,9 +5,9 @@ public class SpeedBoostPowerUp : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        SoundController.get.SpeedUpSFX();
         if (other.tag == "Player")
         {
+            SoundController.get.SpeedUpSFX();
             MissionManager.get.PickUpSpeedUp();
             // The duration object is found by name. It is activated before Replenish so that Awake
             // has set SpeedBoostDuration.get and OnEnable has saved the base speed.

@@ -13,7 +13,7 @@ public class TutorialChecker : MonoBehaviour {
         get = this;
     }
 	void Start () {
-        if (DataHolder.TutorialDone == 1)
+        if (DataHolder.TutorialDone == 1 || DataHolder.TutorialOnOff == 0)
         {
             DeActivateTutorial();
         }

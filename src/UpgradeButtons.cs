@@ -91,9 +91,8 @@ public class UpgradeButtons : MonoBehaviour
     /// </summary>
     private void UpdateValues()
     {
-        // Coin is rounded for display only; a fractional balance is still compared and deducted
-        // unrounded.
-        txtCoin.text = "" + Mathf.RoundToInt(DataHolder.Coin);
+        // Coin is rounded down for display, so the shop never shows more than it compares against.
+        txtCoin.text = "" + Mathf.FloorToInt(DataHolder.Coin);
         txtGem.text = "" + DataHolder.Gem.ToString();
 
         // Each level maps to a bar fill and colour and to the price of the next level: 0 shows 0.1
@@ -328,9 +327,8 @@ public class UpgradeButtons : MonoBehaviour
         }
         else if (DataHolder.BandLvl == 4)
         {
-            // At level 4 this bar is green, the colour the other upgrades use only at level 5.
             BandLVL.fillAmount = 0.8f;
-            BandLVL.color = Color.green;
+            BandLVL.color = Color.blue;
             txtBandCost.text = "10,000";
         }
         else if (DataHolder.BandLvl == 5)
@@ -402,6 +400,7 @@ public class UpgradeButtons : MonoBehaviour
             {
                 DataHolder.MagnetLvl++;
                 DataHolder.Coin -= 300;
+                MissionManager.get.BuyFloat();
                 UpdateValues();
             }
             else
@@ -415,6 +414,7 @@ public class UpgradeButtons : MonoBehaviour
             {
                 DataHolder.MagnetLvl++;
                 DataHolder.Coin -= 800;
+                MissionManager.get.BuyFloat();
                 UpdateValues();
             }
             else
@@ -429,6 +429,7 @@ public class UpgradeButtons : MonoBehaviour
                 {
                     DataHolder.MagnetLvl++;
                     DataHolder.Coin -= 2000;
+                    MissionManager.get.BuyFloat();
                     UpdateValues();
                 }
             }
@@ -443,6 +444,7 @@ public class UpgradeButtons : MonoBehaviour
             {
                 DataHolder.MagnetLvl++;
                 DataHolder.Coin -= 4500;
+                MissionManager.get.BuyFloat();
                 UpdateValues();
             }
             else
@@ -456,6 +458,7 @@ public class UpgradeButtons : MonoBehaviour
             {
                 DataHolder.MagnetLvl++;
                 DataHolder.Coin -= 10000;
+                MissionManager.get.BuyFloat();
                 UpdateValues();
             }
             else
@@ -473,6 +476,7 @@ public class UpgradeButtons : MonoBehaviour
             {
                 DataHolder.SpeedBoostLvl++;
                 DataHolder.Coin -= 300;
+                MissionManager.get.BuyFloat();
                 UpdateValues();
             }
             else
@@ -486,6 +490,7 @@ public class UpgradeButtons : MonoBehaviour
             {
                 DataHolder.SpeedBoostLvl++;
                 DataHolder.Coin -= 800;
+                MissionManager.get.BuyFloat();
                 UpdateValues();
             }
             else
@@ -499,6 +504,7 @@ public class UpgradeButtons : MonoBehaviour
             {
                 DataHolder.SpeedBoostLvl++;
                 DataHolder.Coin -= 2000;
+                MissionManager.get.BuyFloat();
                 UpdateValues();
             }
             else
@@ -512,6 +518,7 @@ public class UpgradeButtons : MonoBehaviour
             {
                 DataHolder.SpeedBoostLvl++;
                 DataHolder.Coin -= 4500;
+                MissionManager.get.BuyFloat();
                 UpdateValues();
             }
             else
@@ -525,6 +532,7 @@ public class UpgradeButtons : MonoBehaviour
             {
                 DataHolder.SpeedBoostLvl++;
                 DataHolder.Coin -= 10000;
+                MissionManager.get.BuyFloat();
                 UpdateValues();
             }
             else
@@ -542,6 +550,7 @@ public class UpgradeButtons : MonoBehaviour
             {
                 DataHolder.SackLvl++;
                 DataHolder.Coin -= 300;
+                MissionManager.get.BuyFloat();
                 UpdateValues();
             }
             else
@@ -555,6 +564,7 @@ public class UpgradeButtons : MonoBehaviour
             {
                 DataHolder.SackLvl++;
                 DataHolder.Coin -= 800;
+                MissionManager.get.BuyFloat();
                 UpdateValues();
             }
             else
@@ -568,6 +578,7 @@ public class UpgradeButtons : MonoBehaviour
             {
                 DataHolder.SackLvl++;
                 DataHolder.Coin -= 2000;
+                MissionManager.get.BuyFloat();
                 UpdateValues();
             }
             else
@@ -581,6 +592,7 @@ public class UpgradeButtons : MonoBehaviour
             {
                 DataHolder.SackLvl++;
                 DataHolder.Coin -= 4500;
+                MissionManager.get.BuyFloat();
                 UpdateValues();
             }
             else
@@ -594,6 +606,7 @@ public class UpgradeButtons : MonoBehaviour
             {
                 DataHolder.SackLvl++;
                 DataHolder.Coin -= 10000;
+                MissionManager.get.BuyFloat();
                 UpdateValues();
             }
             else
@@ -612,6 +625,7 @@ public class UpgradeButtons : MonoBehaviour
             {
                 DataHolder.GemLvl++;
                 DataHolder.Coin -= 300;
+                MissionManager.get.BuyFloat();
                 UpdateValues();
             }
             else
@@ -625,6 +639,7 @@ public class UpgradeButtons : MonoBehaviour
             {
                 DataHolder.GemLvl++;
                 DataHolder.Coin -= 800;
+                MissionManager.get.BuyFloat();
                 UpdateValues();
             }
             else
@@ -638,6 +653,7 @@ public class UpgradeButtons : MonoBehaviour
             {
                 DataHolder.GemLvl++;
                 DataHolder.Coin -= 2000;
+                MissionManager.get.BuyFloat();
                 UpdateValues();
             }
             else
@@ -651,6 +667,7 @@ public class UpgradeButtons : MonoBehaviour
             {
                 DataHolder.GemLvl++;
                 DataHolder.Coin -= 4500;
+                MissionManager.get.BuyFloat();
                 UpdateValues();
             }
             else
@@ -664,6 +681,7 @@ public class UpgradeButtons : MonoBehaviour
             {
                 DataHolder.GemLvl++;
                 DataHolder.Coin -= 10000;
+                MissionManager.get.BuyFloat();
                 UpdateValues();
             }
             else
@@ -681,6 +699,7 @@ public class UpgradeButtons : MonoBehaviour
             {
                 DataHolder.DecalLvl++;
                 DataHolder.Coin -= 300;
+                MissionManager.get.BuyFloat();
                 UpdateValues();
             }
             else
@@ -694,6 +713,7 @@ public class UpgradeButtons : MonoBehaviour
             {
                 DataHolder.DecalLvl++;
                 DataHolder.Coin -= 800;
+                MissionManager.get.BuyFloat();
                 UpdateValues();
             }
             else
@@ -707,6 +727,7 @@ public class UpgradeButtons : MonoBehaviour
             {
                 DataHolder.DecalLvl++;
                 DataHolder.Coin -= 2000;
+                MissionManager.get.BuyFloat();
                 UpdateValues();
             }
             else
@@ -720,6 +741,7 @@ public class UpgradeButtons : MonoBehaviour
             {
                 DataHolder.DecalLvl++;
                 DataHolder.Coin -= 4500;
+                MissionManager.get.BuyFloat();
                 UpdateValues();
             }
             else
@@ -733,6 +755,7 @@ public class UpgradeButtons : MonoBehaviour
             {
                 DataHolder.DecalLvl++;
                 DataHolder.Coin -= 10000;
+                MissionManager.get.BuyFloat();
                 UpdateValues();
             }
             else
@@ -749,6 +772,7 @@ public class UpgradeButtons : MonoBehaviour
             {
                 DataHolder.BandLvl++;
                 DataHolder.Coin -= 300;
+                MissionManager.get.BuyFloat();
                 UpdateValues();
             }
             else
@@ -762,6 +786,7 @@ public class UpgradeButtons : MonoBehaviour
             {
                 DataHolder.BandLvl++;
                 DataHolder.Coin -= 800;
+                MissionManager.get.BuyFloat();
                 UpdateValues();
             }
             else
@@ -775,6 +800,7 @@ public class UpgradeButtons : MonoBehaviour
             {
                 DataHolder.BandLvl++;
                 DataHolder.Coin -= 2000;
+                MissionManager.get.BuyFloat();
                 UpdateValues();
             }
             else
@@ -788,6 +814,7 @@ public class UpgradeButtons : MonoBehaviour
             {
                 DataHolder.BandLvl++;
                 DataHolder.Coin -= 4500;
+                MissionManager.get.BuyFloat();
                 UpdateValues();
             }
             else
@@ -801,6 +828,7 @@ public class UpgradeButtons : MonoBehaviour
             {
                 DataHolder.BandLvl++;
                 DataHolder.Coin -= 10000;
+                MissionManager.get.BuyFloat();
                 UpdateValues();
             }
             else
@@ -817,6 +845,7 @@ public class UpgradeButtons : MonoBehaviour
             {
                 DataHolder.NitroLvl++;
                 DataHolder.Coin -= 300;
+                MissionManager.get.BuyFloat();
                 UpdateValues();
             }
             else
@@ -830,6 +859,7 @@ public class UpgradeButtons : MonoBehaviour
             {
                 DataHolder.NitroLvl++;
                 DataHolder.Coin -= 800;
+                MissionManager.get.BuyFloat();
                 UpdateValues();
             }
             else
@@ -843,6 +873,7 @@ public class UpgradeButtons : MonoBehaviour
             {
                 DataHolder.NitroLvl++;
                 DataHolder.Coin -= 2000;
+                MissionManager.get.BuyFloat();
                 UpdateValues();
             }
             else
@@ -856,6 +887,7 @@ public class UpgradeButtons : MonoBehaviour
             {
                 DataHolder.NitroLvl++;
                 DataHolder.Coin -= 4500;
+                MissionManager.get.BuyFloat();
                 UpdateValues();
             }
             else
@@ -869,6 +901,7 @@ public class UpgradeButtons : MonoBehaviour
             {
                 DataHolder.NitroLvl++;
                 DataHolder.Coin -= 10000;
+                MissionManager.get.BuyFloat();
                 UpdateValues();
             }
             else

@@ -13,6 +13,20 @@ public class VehicleMover : MonoBehaviour
     Rigidbody VehicleRB;
     public Vector3 newPos;
     public float YRot;
+    float ownSpeed;
+
+    void Awake()
+    {
+        ownSpeed = movementSpeed;
+    }
+
+    /// <summary>
+    /// A StayPut spawn point parks the vehicle; its own speed comes back for the next use.
+    /// </summary>
+    void OnDisable()
+    {
+        movementSpeed = ownSpeed;
+    }
 
     void OnEnable()
     {

@@ -108,6 +108,8 @@ public class Jobs01To07Tests : GameTest
         foreach (string button in new[] { "PlayButton", "CharacterSelectButton", "TV5Button", "FBButton", "TwitterButton" })
             Assert.False(On(button), button);
         Assert.True(AdManager.Instance.isOkToShowInterstitial);
+        Run("wait 0.35");
+        Assert.Equal(900f, LocalY("Title"), 1);                    // the menu slides out
     }
 
     [Fact]
@@ -130,6 +132,7 @@ public class Jobs01To07Tests : GameTest
         Assert.False(On("CharacterSelectButton"));
         Assert.Equal(2, Count(" StartGame"));
         Assert.True(GameCore.IsGameStart);
+        Assert.Single(Engine.AllObjects, go => go.name.Contains("Racer") && go.transform.parent == null);   // started once
     }
 
     // ---- 3. Pop-ups ----
@@ -144,8 +147,8 @@ public class Jobs01To07Tests : GameTest
         Assert.Equal(-1500f, settings.transform.localPosition.y, 1);
         Run("wait 0.75");
         Assert.Equal(0f, settings.transform.localPosition.y, 1);
-        Run("click UpgradeButton", "click LeaderboardButton", "click CharacterSelectButton");
-        Assert.False(On("UpgradesHolder") || On("LeaderboardHolder") || On("CharacterHolder"));
+        Run("click UpgradeButton", "click LeaderboardButton", "click CharacterSelectButton", "click CreditsButton");
+        Assert.False(On("UpgradesHolder") || On("LeaderboardHolder") || On("CharacterHolder") || On("CreditsHolder"));
 
         Run("click SettingsBack");
         Assert.False(On("SettingsBG"));
@@ -174,6 +177,7 @@ public class Jobs01To07Tests : GameTest
         Transform scroller = Find("CreditsScroller").transform;
         Run("click CreditsButton", "wait 11");
         Assert.Equal(1000f, scroller.localPosition.y, 0);
+        Assert.Equal(-300f, LocalY("LeaderboardButton"), 1);       // the roll stops only its own tweens
         Run("wait 11.05");
         Assert.InRange(scroller.localPosition.y, -1000f, -950f);   // back to the bottom, now at the slower pace
         Run("wait 9");
@@ -214,7 +218,7 @@ public class Jobs01To07Tests : GameTest
         LoadGamePlay();
         PlayerStartGameController start = Get<PlayerStartGameController>("PlayerStartGameController");
         Assert.Equal("Bayaw", start.selectedCharacter.name);
-        Run("click CharacterSelectButton", "wait 0.75", "click PoeButton", "click CharacterBack", "wait 0.75");
+        Run("click CharacterSelectButton", "wait 0.75", "click PoeButton", "click RoxasButton", "click PoeButton", "click CharacterBack", "wait 0.75");
         Transform poe = start.selectedCharacter;
         Assert.Equal("Poe", poe.name);
         Assert.Equal("Poe", DataHolder.CharacterSelected);
@@ -235,7 +239,8 @@ public class Jobs01To07Tests : GameTest
                 Assert.False(On("JumpParticle"));
             Run("frames 1");
         }
-        Assert.Equal(new[] { "jump up", "jump down", "idle" }, played);
+        Assert.Equal(new[] { "jump up", "jump down" }, played.Where(c => c.StartsWith("jump")));   // on the one shown
+        Assert.Equal("idle", clips.lastPlayed);
         Assert.Equal(2f, top, 3);                                    // up to the first jump point
         Assert.Equal(Vector3.zero, poe.localPosition);               // down to the second
         Assert.True(On("JumpParticle") && On("JumpParticle2"));
@@ -397,11 +402,13 @@ public class Jobs01To07Tests : GameTest
     {
         StartRun();
         PlayerSideCollider side = Get<PlayerSideCollider>("PlayerSideCollider");
-        Run("key D", "trigger PlayerSideCollider Roadblock");
+        Run("key D", "trigger PlayerSideCollider Roadblock", "key D", "trigger PlayerSideCollider Roadblock");
         Assert.Equal(PlayerMover.LANE.Second, PlayerMover.lane);
-        Assert.Equal(1, side.NoOfBump);
+        Assert.Equal(2, side.NoOfBump);
         Assert.True(side.SmokeBlack.isPlaying && side.SmokeOrange.isPlaying);
         Run("wait 5.1");
+        Assert.Equal(1, side.NoOfBump);                                    // one bump heals every 5 s
+        Run("wait 5");
         Assert.Equal(0, side.NoOfBump);
         Assert.False(side.SmokeBlack.isPlaying);
 
@@ -498,7 +505,8 @@ public class Jobs01To07Tests : GameTest
     public void Job07_WorldStreaming()
     {
         LoadGamePlay();
-        Assert.Equal(new[] { "Bus", "Bus2", "Coin", "Coin", "Coin", "MagnetPwr", "SpeedPwr", "GemPwr", "SackPwr", "Truck", "Concrete", "TrafficCone" },
+        Assert.Equal(new[] { "Bus", "Bus2", "Jeepney", "Jeepney2", "Coin", "Coin", "Coin", "MagnetPwr", "SpeedPwr", "GemPwr", "SackPwr", "Truck",
+            "Concrete", "TrafficCone", "RoadConstruction", "Vendor", "VendorWithCustomer", "Tricycle" },
             Find("ObjectsPool").transform.Cast<Transform>().Select(t => t.name));
         Assert.Equal(new Vector3(1.39f, 0f, 90f), At("Truck"));
         Assert.Equal(new Vector3(1.39f, 0f, 150f), At("Concrete"));
@@ -522,10 +530,15 @@ public class Jobs01To07Tests : GameTest
         Assert.False(Find("ObstacleGroup2/Props/Signboard").activeSelf);    // passed
         Assert.True(Find("ObstacleGroup2/Props/Lamppost").activeSelf);
         Run("wait 0.2");
-        Assert.Equal(new Vector3(1.39f, 0f, 210f), At("Truck"));            // the truck passed was handed back and taken again
-        Assert.True(Find("Truck").activeSelf);
+        Assert.Equal(new Vector3(1.39f, 0f, 210f), At("RoadConstruction"));
+        Assert.True(Find("RoadConstruction").activeSelf);
         Until(() => !Find("ObstacleGroup2/Props").activeSelf, 2f);
         Assert.True(Car.transform.position.z > 188f);
+        Until(() => Find("ObstacleGroup1").activeSelf, 2f);                // back whole, its props on again
+        Assert.Equal(240f, At("ObstacleGroup1").z);
+        Assert.True(On("ObstacleGroup1/Props/Signboard") && On("ObstacleGroup1/Props/Lamppost"));
+        Run("wait 0.2");
+        Assert.Equal(new Vector3(1.39f, 0f, 270f), At("Truck"));            // the truck passed was handed back and taken again
 
         Until(() => !Find("Area1").activeSelf, 12f);                       // passed: back to the pool
         Until(() => Find("Area1").activeSelf, 5f);
@@ -557,6 +570,8 @@ public class Jobs01To07Tests : GameTest
         Assert.Equal(0f, parked.transform.eulerAngles.y, 1);
         Assert.Equal(0f, parked.GetComponent<VehicleMover>().movementSpeed);
         Assert.Equal(At("ObstacleGroup1/BusSpawn"), parked.transform.position);
+        parked.SetActive(false);
+        Assert.True(parked.GetComponent<VehicleMover>().movementSpeed > 0f);    // its own speed back for the next use
 
         foreach (GameObject b in buses)
         {

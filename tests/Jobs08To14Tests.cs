@@ -19,20 +19,21 @@ public class Jobs08To14Tests : GameTest
     public void Job08_Coins()
     {
         StartRun();
-        // A sack makes the total 50 more.
-        Run("trigger Sack Car", "frames 2");
-        Assert.Equal(50f, CoinNumber.CoinNoTo);
-        Assert.InRange(int.Parse(Txt("CoinNumber")), 1, 40);   // the counter eases to the total
-        Run("wait 1");
-        Assert.Contains("play SackPickUp", Log.ToString());
-        Assert.Equal("50", Txt("CoinNumber"));
-
         Run("trigger CoinRow/Coin1 Car");
-        Assert.Equal(51f, CoinNumber.CoinNoTo);
+        Assert.Equal(1f, CoinNumber.CoinNoTo);
         Assert.Contains("play CoinSFX", Log.ToString());
         Assert.True(Get<PlayerMover>("Car").CoinEffect.isPlaying);
         Assert.False(Find("CoinRow/Coin1").activeSelf);
         Run("wait 1");
+
+        // A sack makes the total 50 more; only the player takes it.
+        Run("trigger Sack Roadblock");
+        Assert.DoesNotContain("play SackPickUp", Log.ToString());
+        Run("trigger Sack Car", "frames 2");
+        Assert.Equal(51f, CoinNumber.CoinNoTo);
+        Assert.InRange(int.Parse(Txt("CoinNumber")), 2, 40);   // the counter eases to the total
+        Run("wait 1");
+        Assert.Contains("play SackPickUp", Log.ToString());
         Assert.Equal("51", Txt("CoinNumber"));
         // Above 50 the count is pushed to the missions (issue 4, mend 3).
         Assert.Equal(50, MissionManager.CoinsCollected);
@@ -61,6 +62,8 @@ public class Jobs08To14Tests : GameTest
         Run("trigger MagnetPwr Car");
         Assert.Equal(1, DataHolder.Mission3_2);
         DataHolder.currentMission = 4;
+        Run("trigger SpeedPwr Roadblock");
+        Assert.DoesNotContain("play SpeedUpPickUp", Log.ToString());
         Run("trigger SpeedPwr Car");
         Assert.Equal(1, DataHolder.Mission4_2);
         DataHolder.currentMission = 6;
@@ -128,13 +131,19 @@ public class Jobs08To14Tests : GameTest
     public void Job11_Tutorial()
     {
         LoadGamePlay();
+        Assert.True(Find("Tutorial").activeSelf);
+        Run("click SettingsButton", "wait 1", "click TutorialToggle");
+        Assert.False(Find("Tutorial").activeSelf);
+        Assert.Equal("TutorialOff", Get<Image>("TutorialToggle").sprite.name);
+        Assert.Equal(0, PlayerPrefs.GetInt("TutorialOnOff"));
+        // Switched off, it stays off at the next load.
+        Run("click SettingsBack", "wait 1");
+        LoadGamePlay();
         GameObject tutorial = Find("Tutorial");
         Image toggle = Get<Image>("TutorialToggle");
-        Assert.True(tutorial.activeSelf);
-        Run("click SettingsButton", "wait 1", "click TutorialToggle");
         Assert.False(tutorial.activeSelf);
+        Run("click SettingsButton", "wait 1");
         Assert.Equal("TutorialOff", toggle.sprite.name);
-        Assert.Equal(0, PlayerPrefs.GetInt("TutorialOnOff"));
         Run("click TutorialToggle");
         Assert.True(tutorial.activeSelf);
         Assert.Equal("TutorialOn", toggle.sprite.name);
@@ -220,7 +229,7 @@ public class Jobs08To14Tests : GameTest
     [Fact]
     public void Job13_Results()
     {
-        PlayerPrefs.SetFloat("Coin", 10f);
+        PlayerPrefs.SetFloat("Coin", 0.5f);
         PlayerPrefs.SetString("CharacterSelected", "Roxas");
         StartRun();
         Run("trigger CoinRow/Coin1 Car", "trigger CoinRow/Coin2 Car", "wait 5");
@@ -228,8 +237,8 @@ public class Jobs08To14Tests : GameTest
         Run("wait 5.2");
         int d = Mathf.RoundToInt(Distance.TraveledDistance);
         Assert.True(d > 50);
-        Assert.Equal(12f, DataHolder.Coin);
-        Assert.Equal(12f, PlayerPrefs.GetFloat("Coin"));
+        Assert.Equal(2.5f, DataHolder.Coin);                    // the run's count, not the eased one
+        Assert.Equal(2.5f, PlayerPrefs.GetFloat("Coin"));
         Assert.Equal(new[] { 1, 1, 1, d, d, d }, new[] { DataHolder.RoxasUsed, DataHolder.RoxasUsedTmp, DataHolder.RoxasUsedLast,
             DataHolder.RoxasTraveled, DataHolder.RoxasTraveledTmp, DataHolder.RoxasTraveledLast });
         Assert.Equal(new[] { 1, d, d }, new[] { PlayerPrefs.GetInt("RoxasUsed"), PlayerPrefs.GetInt("RoxasTraveled"), PlayerPrefs.GetInt("RoxasTraveledLast") });
@@ -390,11 +399,11 @@ public class Jobs08To14Tests : GameTest
     [Fact]
     public void RecordCounts_AbbreviatedAsKMB()
     {
-        SetRecords("Used", 999, 1500, 2500000, 0, 0, 0);
+        SetRecords("Used", 999, 1500, 2500000, 1000, 0, 0);
         SetRecords("Traveled", 2100000000, 3400000, 12000, 7, 0, 0);
         LoadGamePlay();
         Run("click LeaderboardButton", "wait 1.6");
-        Assert.Equal(" - 2.5M| - 1.5K| - 999", string.Join("|", Row("UsedCount", "|").Split('|').Take(3)));
+        Assert.Equal(" - 2.5M| - 1.5K| - 1000| - 999", string.Join("|", Row("UsedCount", "|").Split('|').Take(4)));
         Assert.Equal(" - 2.1B| - 3.4M| - 12K| - 7", string.Join("|", Row("TraveledCount", "|").Split('|').Take(4)));
     }
 

@@ -74,11 +74,11 @@ public class Jobs15To20Tests : GameTest
     [Fact]
     public void Job15_Upgrades()
     {
-        Stored(1000.4f, 7);
+        Stored(1000.6f, 7);
         PlayerPrefs.SetInt("BandLvl", 5);
         LoadGamePlay();
         OpenShop();
-        Assert.Equal("1000", Txt("ShopCoins"));
+        Assert.Equal("1000", Txt("ShopCoins"));                 // rounded down, as it is compared
         Assert.Equal("7", Txt("ShopGems"));
         Assert.Equal("300", Txt("MagnetCost"));
         Assert.Equal(0.1f, Get<Image>("MagnetLvl").fillAmount);
@@ -90,13 +90,13 @@ public class Jobs15To20Tests : GameTest
 
         Run("click MagnetBuy");
         Assert.Equal(1, DataHolder.MagnetLvl);
-        Assert.Equal(700.4f, DataHolder.Coin, 3);
+        Assert.Equal(700.6f, DataHolder.Coin, 3);
         Assert.Equal("700", Txt("ShopCoins"));
         Assert.Equal("800", Txt("MagnetCost"));
         Assert.Equal(0.2f, Get<Image>("MagnetLvl").fillAmount);
         string saved = SavedPrefs();
         Assert.Contains("MagnetLvl = 1 (int)", saved);
-        Assert.Contains("Coin = 700.4", saved);
+        Assert.Contains("Coin = 700.6", saved);
     }
 
     [Fact]
@@ -131,8 +131,7 @@ public class Jobs15To20Tests : GameTest
             {
                 Assert.Equal(PriceTexts[level], Txt(kind + "Cost"));
                 Assert.Equal(Fills[level], Get<Image>(kind + "Lvl").fillAmount);
-                if (kind != "Band" || level != 4)   // the band bar is green from level 4
-                    Assert.Equal(Colours[level], Get<Image>(kind + "Lvl").color);
+                Assert.Equal(Colours[level], Get<Image>(kind + "Lvl").color);
                 DataHolder.Coin = Prices[level] - 0.5f;
                 Run("click " + kind + "Buy");
                 Assert.Equal(level, Level(kind));
@@ -195,9 +194,10 @@ public class Jobs15To20Tests : GameTest
         Assert.Equal(1f, MasterAudio.BusVolumes["GamePlayBGM"]);
         Run("click SettingsButton", "wait 0.8", "slide MusicSlider 0.3");
         Assert.Equal(0.3f, MasterAudio.BusVolumes["GamePlayBGM"]);
+        Assert.Equal(0.3f, MasterAudio.GroupVolumes["MainMenuBGM"]);   // the menu music follows at once
         Run("slide SFXSlider 0.6");
         Assert.Equal(0.6f, MasterAudio.BusVolumes["GamePlaySFX"]);
-        Assert.Contains("play Button at volume 0.6", Out(() => Run("click SettingsBack")));
+        Assert.Contains("play Button at volume 0.36", Out(() => Run("click SettingsBack")));   // its group and its bus
         Assert.Equal(0.3f, DataHolder.MusicVolumeValue);
         Assert.Equal(0.6f, DataHolder.SFXVolumeValue);
         string saved = SavedPrefs();
@@ -247,6 +247,7 @@ public class Jobs15To20Tests : GameTest
         Run("click CharacterSelectButton", "wait 0.8", "click PoeButton", "click CharacterBack", "wait 0.8");
         OpenShop();
         Run("click MagnetBuy", "click UpgradeBack", "wait 0.8");
+        Assert.Contains("MusicVolumeValue = 1 (float)", SavedPrefs());   // never set: the first-run volume
 
         Engine.LoadScene("GamePlay");   // as Restart and Main menu do
         Run("wait 0.1");

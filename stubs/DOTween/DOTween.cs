@@ -146,6 +146,23 @@ namespace DG.Tweening
         }
 
         /// <summary>
+        /// Kills the running tweens whose target is the given object, without completing them.
+        /// </summary>
+        internal static int Kill(object target)
+        {
+            int count = 0;
+            foreach (Tweener t in tweens)
+            {
+                if (!t.killed && ReferenceEquals(t.target, target))
+                {
+                    t.killed = true;
+                    count++;
+                }
+            }
+            return count;
+        }
+
+        /// <summary>
         /// Flips the pause state of the running tweens whose target is the given object.
         /// </summary>
         internal static int TogglePause(object target)

@@ -108,6 +108,14 @@ namespace DG.Tweening
             return DOTween.TogglePause(target);
         }
 
+        /// <summary>
+        /// Kills the running tweens whose target is this transform. Returns how many were killed.
+        /// </summary>
+        public static int DOKill(this Transform target)
+        {
+            return DOTween.Kill(target);
+        }
+
         static float Lerp(float a, float b, float e, bool snapping)
         {
             float v = a + (b - a) * e;

@@ -38,6 +38,11 @@ namespace UnityEngine
             return (int)Math.Round(f);
         }
 
+        public static int FloorToInt(float f)
+        {
+            return (int)Math.Floor(f);
+        }
+
         /// <summary>
         /// 1 for zero or more, else -1.
         /// </summary>
