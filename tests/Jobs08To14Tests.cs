@@ -98,6 +98,7 @@ public class Jobs08To14Tests : GameTest
     [Fact]
     public void Job10_Missions()
     {
+        PlayerPrefs.SetFloat("Coin", 300f);
         LoadGamePlay();
         Assert.Equal("Mission 1", Txt("CurrentMission"));
         Assert.Equal("Collect 50 Coins in a single run|Reach 100 Meters  in a single run|Jump Over 5 Obstacles  in a single run", Lines());
@@ -125,6 +126,28 @@ public class Jobs08To14Tests : GameTest
         Assert.Equal("Mission 2", Txt("CurrentMission"));
         Assert.StartsWith("Buy a Float Upgrade|", Lines());
         Assert.Equal(1, DataHolder.MissionSet1);
+
+        // Stage 2 (issue 11): an upgrade bought, five rallyists jumped over in the third kind of
+        // obstacle group, and a front crash into a vendor.
+        Run("wait 1.2", "click UpgradeButton", "wait 0.8", "click MagnetBuy", "click UpgradeBack", "wait 0.8");
+        Assert.Equal(1, DataHolder.Mission2_1);
+        Run("click PlayButton", "wait 9.5");
+        Assert.True(Find("ObstacleGroup3").activeSelf && Find("Vendor").activeSelf);
+        for (int i = 0; i < 5; i++)
+            Run("untrigger RallyistJumpOver Car");
+        Assert.Equal(1, DataHolder.Mission2_2);
+        Run("trigger PlayerMidCollider Vendor");
+        Assert.Equal(1, DataHolder.Mission2_3);
+        Run("wait 6", "click ResultsMainMenu", "wait 0.1");
+        Assert.Equal("Mission 3", Txt("CurrentMission"));
+
+        // Stage 3: a front crash into the oncoming bus; then a Restart counts jump-overs afresh.
+        Run("wait 1.2", "click PlayButton", "wait 4", "untrigger ObstacleGroup1/JumpOver Car");
+        Assert.Equal(1, MissionManager.JumpedOverTruck);
+        Run("trigger PlayerMidCollider " + new[] { "Bus", "Bus2" }.Single(b => Find(b).activeSelf));
+        Assert.Equal(1, DataHolder.Mission3_3);
+        Run("wait 6", "click RestartButton", "wait 0.1");
+        Assert.Equal(0, MissionManager.JumpedOver + MissionManager.JumpedOverTruck);
     }
 
     [Fact]
