@@ -493,8 +493,8 @@ public static class Scenes
         pool.myObjects = new System.Collections.Generic.List<Objects>();
         PoolEntry(pool, Vehicle("Bus", prefabs, 10f), 1);
         PoolEntry(pool, Vehicle("Bus2", prefabs, 8f), 1);
-        PoolEntry(pool, Vehicle("Jeepney", prefabs, 9f), 1);
-        PoolEntry(pool, Vehicle("Jeepney2", prefabs, 7f), 1);
+        PoolEntry(pool, Vehicle("Jeepney", prefabs, 9f), 2);
+        PoolEntry(pool, Vehicle("Jeepney2", prefabs, 7f), 2);
         PoolEntry(pool, CoinRow("Coin", prefabs), 3);
         PoolEntry(pool, PickUp<MagnetPowerUp>("MagnetPwr", prefabs), 1);
         PoolEntry(pool, PickUp<SpeedBoostPowerUp>("SpeedPwr", prefabs), 1);

@@ -505,7 +505,7 @@ public class Jobs01To07Tests : GameTest
     public void Job07_WorldStreaming()
     {
         LoadGamePlay();
-        Assert.Equal(new[] { "Bus", "Bus2", "Jeepney", "Jeepney2", "Coin", "Coin", "Coin", "MagnetPwr", "SpeedPwr", "GemPwr", "SackPwr", "Truck",
+        Assert.Equal(new[] { "Bus", "Bus2", "Jeepney", "Jeepney", "Jeepney2", "Jeepney2", "Coin", "Coin", "Coin", "MagnetPwr", "SpeedPwr", "GemPwr", "SackPwr", "Truck",
             "Concrete", "TrafficCone", "RoadConstruction", "Vendor", "VendorWithCustomer", "Tricycle" },
             Find("ObjectsPool").transform.Cast<Transform>().Select(t => t.name));
         Assert.Equal(new Vector3(1.39f, 0f, 90f), At("Truck"));
