@@ -150,16 +150,10 @@ namespace DG.Tweening
         /// </summary>
         internal static int Kill(object target)
         {
-            int count = 0;
-            foreach (Tweener t in tweens)
-            {
-                if (!t.killed && ReferenceEquals(t.target, target))
-                {
-                    t.killed = true;
-                    count++;
-                }
-            }
-            return count;
+            List<Tweener> running = RunningOn(target);
+            foreach (Tweener t in running)
+                t.killed = true;
+            return running.Count;
         }
 
         /// <summary>
@@ -167,16 +161,15 @@ namespace DG.Tweening
         /// </summary>
         internal static int TogglePause(object target)
         {
-            int count = 0;
-            foreach (Tweener t in tweens)
-            {
-                if (!t.killed && ReferenceEquals(t.target, target))
-                {
-                    t.paused = !t.paused;
-                    count++;
-                }
-            }
-            return count;
+            List<Tweener> running = RunningOn(target);
+            foreach (Tweener t in running)
+                t.paused = !t.paused;
+            return running.Count;
+        }
+
+        static List<Tweener> RunningOn(object target)
+        {
+            return tweens.FindAll(t => !t.killed && ReferenceEquals(t.target, target));
         }
     }
 }
