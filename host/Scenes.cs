@@ -17,11 +17,12 @@ public static class Scenes
         Engine.RegisterScene("Splash", BuildSplash);
         Engine.RegisterScene("GamePlay", BuildGamePlay);
 
-        // The mixer, as the game's Master Audio set-up has it: the music and the effects each play
-        // through the bus that SoundController and the settings sliders turn.
+        // The mixer, as the game's Master Audio set-up has it: the game's music and effects each play
+        // through the bus that SoundController and the settings sliders turn. The menu's own groups,
+        // MainMenuBGM and Button, are on no bus: MainMenuBGMController sets their volumes.
         MasterAudio.GroupBuses["GamePlayBGM"] = "GamePlayBGM";
         foreach (string sfx in new[] { "CoinSFX", "ArmorBreak", "Hit", "HitNonObstacle", "Jump", "Land", "GemPickUp",
-            "MagnetPickUp", "SpeedUpPickUp", "SackPickUp", "Button", "NaisOne" })
+            "MagnetPickUp", "SpeedUpPickUp", "SackPickUp", "NaisOne" })
             MasterAudio.GroupBuses[sfx] = "GamePlaySFX";
         MasterAudio.GroupBuses["Twerk"] = "sarsa";
     }

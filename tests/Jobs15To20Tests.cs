@@ -197,7 +197,7 @@ public class Jobs15To20Tests : GameTest
         Assert.Equal(0.3f, MasterAudio.GroupVolumes["MainMenuBGM"]);   // the menu music follows at once
         Run("slide SFXSlider 0.6");
         Assert.Equal(0.6f, MasterAudio.BusVolumes["GamePlaySFX"]);
-        Assert.Contains("play Button at volume 0.36", Out(() => Run("click SettingsBack")));   // its group and its bus
+        Assert.Contains("play Button at volume 0.6", Out(() => Run("click SettingsBack")));   // its group alone, on no bus
         Assert.Equal(0.3f, DataHolder.MusicVolumeValue);
         Assert.Equal(0.6f, DataHolder.SFXVolumeValue);
         string saved = SavedPrefs();
