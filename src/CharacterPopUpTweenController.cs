@@ -35,6 +35,7 @@ public class CharacterPopUpTweenController : MonoBehaviour {
 	
 	public void Hide()
 	{
+		holder.transform.DOKill();
 		holder.transform.localPosition = new Vector2(initialPosition.x, initialPosition.y);
 		// isOkToShow and hasOpenPopUp are cleared only when this tween completes, so Show stays
 		// blocked during the slide-out.

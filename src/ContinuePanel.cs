@@ -101,11 +101,11 @@ public class ContinuePanel : MonoBehaviour
 		AdManager.Instance.isOkToShowInterstitial = true;
 		if (isAd)
 		{
-			GameCore.PlayerData.Gem -= GemToContinue;
 			GameAnalytics.NewProgressionEvent(GA_Progression.GAProgressionStatus.GAProgressionStatusStart, "ContinueGame_WatchVideoAd");
 		}
 		else
 		{
+			GameCore.PlayerData.Gem -= GemToContinue;
 			GameAnalytics.NewProgressionEvent(GA_Progression.GAProgressionStatus.GAProgressionStatusStart, "ContinueGame_Gems");
 
 		}

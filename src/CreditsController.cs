@@ -23,9 +23,8 @@ public class CreditsController : MonoBehaviour {
 	}	
 	void MoveDown()
 	{
-		// Uses this object's x, not the scroller's; restarts from -1000 and loops forever at the
-		// slower 36 s pace.
-		scroller.localPosition = new Vector2(transform.localPosition.x, -1000);
+		// Restarts from -1000 and loops forever at the slower 36 s pace.
+		scroller.localPosition = new Vector2(scroller.localPosition.x, -1000);
 		ScrollUp();
 	}
 }

@@ -39,6 +39,7 @@ public class CreditsTweenController : MonoBehaviour {
 	
 	public void Hide()
 	{
+		holder.transform.DOKill();
 		holder.transform.localPosition = new Vector2(initialPosition.x, initialPosition.y);
 		// The pop-up stays flagged open until this slide-out finishes.
 		holder.transform.DOLocalMoveY(-1500, 0.7f, false).SetEase(Ease.OutBack).OnComplete(HideHolder);

@@ -133,13 +133,14 @@ public class DataHolder : MonoBehaviour
     }
 
     /// <summary>
-    /// This runs after Awake on every instance, including duplicates about to be destroyed. Each
-    /// call replaces the static fields with what PlayerPrefs holds, so any change not yet saved is
-    /// lost whenever a scene brings in another copy of this object.
+    /// This runs after Awake on every instance, including duplicates about to be destroyed. Only
+    /// the kept instance loads, so a scene that brings in another copy of this object does not
+    /// replace changes not yet saved with what PlayerPrefs holds.
     /// </summary>
     private void OnEnable()
     {
-        Load();
+        if (get == this)
+            Load();
     }
 
     /// <summary>

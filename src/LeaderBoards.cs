@@ -276,7 +276,7 @@ public class LeaderBoards : MonoBehaviour
 
 		SortOfflineMostUsed ();
 
-		MaxValue = OfflineMostUsed [0];
+		MaxValue = System.Math.Max (OfflineMostUsed [0], 1);
 
 		for (int i = 0; i < txtMostUsed.Length; i++)
 		{
@@ -325,7 +325,7 @@ public class LeaderBoards : MonoBehaviour
 
 		SortOfflineDistanceReached ();
 
-		MaxValue = OfflineDistanceReached [0];
+		MaxValue = System.Math.Max (OfflineDistanceReached [0], 1);
 
 		for (int i = 0; i < txtMostUsed.Length; i++)
 		{
@@ -385,7 +385,7 @@ public class LeaderBoards : MonoBehaviour
 
 		SortOfflineMostUsed ();
 
-		MaxValue = OfflineMostUsed [0];
+		MaxValue = System.Math.Max (OfflineMostUsed [0], 1);
 
 		for (int i = 0; i < txtMostUsed.Length; i++)
 		{
@@ -393,7 +393,12 @@ public class LeaderBoards : MonoBehaviour
 
 			txtCandidateMostUsed [i].text = (i+1) + "." + Candidate[i];
 
-			if (OfflineMostUsed[i] > 1000000)
+			if (OfflineMostUsed[i] > 1000000000)
+			{
+				RoundToTmp = OfflineMostUsed[i]/1000000000;
+				txtMostUsed[i].text = " - " + System.Math.Round(RoundToTmp,2) + "B";
+			}
+			else if (OfflineMostUsed[i] > 1000000)
 			{
 				RoundToTmp = OfflineMostUsed[i]/1000000;
 				txtMostUsed[i].text = " - " + System.Math.Round(RoundToTmp,2) + "M";
@@ -429,7 +434,7 @@ public class LeaderBoards : MonoBehaviour
 
 		SortOfflineDistanceReached ();
 
-		MaxValue = OfflineDistanceReached [0];
+		MaxValue = System.Math.Max (OfflineDistanceReached [0], 1);
 
 		for (int i = 0; i < txtMostUsed.Length; i++)
 		{
@@ -555,6 +560,25 @@ public class LeaderBoards : MonoBehaviour
 		if (string.IsNullOrEmpty(www.error))
 		{
 			DownloadHighscores ();
+		}
+		else
+		{
+			// The board did not take the counts: what was added to its numbers is pending again.
+			for (int i = 0; i < highscoresList.Length; i++)
+			{
+				if (highscoresList[i].username == username) {
+					use -= highscoresList[i].use;
+					distanceReached -= highscoresList[i].distanceReached;
+				}
+			}
+
+			if (username == "Roxas") { DataHolder.RoxasUsedTmp += use; DataHolder.RoxasTraveledTmp += distanceReached; }
+			else if (username == "Binay") { DataHolder.BinayUsedTmp += use; DataHolder.BinayTraveledTmp += distanceReached; }
+			else if (username == "Poe") { DataHolder.PoeUsedTmp += use; DataHolder.PoeTraveledTmp += distanceReached; }
+			else if (username == "Miriam") { DataHolder.MiriamUsedTmp += use; DataHolder.MiriamTraveledTmp += distanceReached; }
+			else if (username == "Bayaw") { DataHolder.BayawUsedTmp += use; DataHolder.BayawTraveledTmp += distanceReached; }
+			else if (username == "Duterte") { DataHolder.DuterteUsedTmp += use; DataHolder.DuterteTraveledTmp += distanceReached; }
+			DataHolder.get.Save ();
 		}
 	}
 

@@ -57,8 +57,9 @@ public class LeaderboardTweenController : MonoBehaviour
     public void Hide()
     {
 
-        // Snaps to the rest position first, so Hide always slides out from the same point even if
-        // the show tween is still running.
+        // Stops a show tween still running and snaps to the rest position, so Hide always slides
+        // out from the same point.
+        holder.transform.DOKill();
         holder.transform.localPosition = new Vector3(initialPosition.x, initialPosition.y);
 
 

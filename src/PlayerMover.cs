@@ -311,6 +311,9 @@ public class PlayerMover : MonoBehaviour
                 CameraMover.get.Shake(0.09f, 1.5f);
                 // Drops the +10 ramp boost back to the speed saved on the ramp.
                 MovementSpeed = tmp;
+                // Cleared only here, so a road contact within the 0.5 s leaves the real landing
+                // to restore the speed.
+                onAir = false;
             }
 
             if (onJump)
@@ -324,7 +327,6 @@ public class PlayerMover : MonoBehaviour
             }
             
             onJump = false;
-            onAir = false;
             grounded = true;
 
         }
@@ -398,14 +400,14 @@ public class PlayerMover : MonoBehaviour
         if (lane == LANE.Fourth)
         {
             if (grounded)
-                transform.DORotate(new Vector3(transform.localRotation.x, -15, transform.localRotation.z), 0.1f);
+                transform.DORotate(new Vector3(transform.localEulerAngles.x, -15, transform.localEulerAngles.z), 0.1f);
             PlayerPosxTo = 1.39f;
             lane = LANE.Third;                    
         }
         else if (lane == LANE.Third)
         {
             if (grounded)
-                transform.DORotate(new Vector3(transform.localRotation.x, -15, transform.localRotation.z), 0.1f);
+                transform.DORotate(new Vector3(transform.localEulerAngles.x, -15, transform.localEulerAngles.z), 0.1f);
             PlayerPosxTo = -1.39f;
             lane = LANE.Second;
             
@@ -413,7 +415,7 @@ public class PlayerMover : MonoBehaviour
         else if (lane == LANE.Second)
         {
             if (grounded)
-               transform.DORotate(new Vector3(transform.localRotation.x, -15, transform.localRotation.z), 0.1f);
+               transform.DORotate(new Vector3(transform.localEulerAngles.x, -15, transform.localEulerAngles.z), 0.1f);
             PlayerPosxTo = -4.66f;
             lane = LANE.First;
             
@@ -438,7 +440,7 @@ public class PlayerMover : MonoBehaviour
         if (lane == LANE.First)
         {
             if (grounded)
-                transform.DORotate(new Vector3(transform.localRotation.x, 15, transform.localRotation.z), 0.1f);
+                transform.DORotate(new Vector3(transform.localEulerAngles.x, 15, transform.localEulerAngles.z), 0.1f);
             PlayerPosxTo = -1.39f;
             lane = LANE.Second;
 
@@ -446,7 +448,7 @@ public class PlayerMover : MonoBehaviour
         else if (lane == LANE.Second)
         {
             if (grounded)
-               transform.DORotate(new Vector3(transform.localRotation.x, 15, transform.localRotation.z), 0.1f);
+               transform.DORotate(new Vector3(transform.localEulerAngles.x, 15, transform.localEulerAngles.z), 0.1f);
             PlayerPosxTo = 1.39f;
             lane = LANE.Third;
                          
@@ -454,7 +456,7 @@ public class PlayerMover : MonoBehaviour
         else if (lane == LANE.Third)
         {
             if (grounded)
-                transform.DORotate(new Vector3(transform.localRotation.x, 15, transform.localRotation.z), 0.1f);
+                transform.DORotate(new Vector3(transform.localEulerAngles.x, 15, transform.localEulerAngles.z), 0.1f);
             PlayerPosxTo = 4.66f;
             lane = LANE.Fourth;
         }

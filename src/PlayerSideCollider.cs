@@ -101,6 +101,7 @@ public class PlayerSideCollider : MonoBehaviour
             if (PlayerMover.OnSpeedUp || PlayerMover.RecoveryDuration > 0f)
             {
                 NoOfBump = 0;
+                RemoveSmoke();
                 return;
             }
                 

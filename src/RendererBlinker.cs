@@ -3,10 +3,11 @@ using UnityEngine;
 public class RendererBlinker : MonoBehaviour {
 
 	/// <summary>
-	/// Shared by every blinker: any positive value makes all of them blink at once, and each
-	/// instance decrements it every frame.
+	/// Shared by every blinker: any positive value makes all of them blink at once, and it is
+	/// decremented once a frame, by whichever instance updates first.
 	/// </summary>
 	public static float RecoveryDuration = 0;
+	static int decrementedFrame;
 
 	Material Mat;
 	Color color;
@@ -58,14 +59,18 @@ public class RendererBlinker : MonoBehaviour {
 			color.a = colorFloat;
 			Mat.SetColor("_Color", color);
 		}
-		else if(RecoveryDuration < 0)
+		else if(RecoveryDuration <= 0)
 		{
 			RecoveryDuration= 0;
 			ObjectRenderer.material.shader = UnlitTexture;
 		}
 
-		// Decrements even when idle, so an idle value of 0 goes negative and hits the reset branch
-		// on the next frame.
-		RecoveryDuration -= Time.deltaTime;
+		// Decrements even when idle, so the value stays at or just below 0 and every instance takes
+		// the reset branch, whichever of them decrements it.
+		if (decrementedFrame != Time.frameCount)
+		{
+			decrementedFrame = Time.frameCount;
+			RecoveryDuration -= Time.deltaTime;
+		}
 	}
 }

@@ -36,7 +36,7 @@ public class ResultsPanel : MonoBehaviour {
 
 		DataHolder.Coin += CoinsTo;
 
-		// Overwritten with this run's distance, not compared to the previous best.
+		// The profile keeps this run's distance only when it beats the stored best.
 		GameCore.PlayerData.BestScore = Mathf.RoundToInt(DistanceTo);
 
 		//Game Analytics

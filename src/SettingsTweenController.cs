@@ -41,6 +41,7 @@ public class SettingsTweenController : MonoBehaviour
     /// </summary>
     public void Hide ()
     {
+        holder.transform.DOKill();
         holder.transform.localPosition = new Vector2(initialPosition.x, initialPosition.y);
         holder.transform.DOLocalMoveY(-1500f, 0.7f).SetEase(Ease.OutBack).OnComplete(HideHolder);
         blackBG.SetActive(false);

@@ -10,13 +10,14 @@ public class SwipeDetector : MonoBehaviour {
 
     void Update()
     {
-        // Swipes are ignored before the game starts and while PlayerMover blocks turning.
+        // Swipes are ignored before the game starts and while PlayerMover blocks turning; a touch
+        // that begins while turning is blocked still sets the start point.
         if (!GameCore.IsGameStart)
         {
             return;
         }
 
-        if (!PlayerMover.Instance.isOkToTurn)
+        if (!PlayerMover.Instance.isOkToTurn && (Input.touchCount == 0 || Input.touches[0].phase != TouchPhase.Began))
         {
             return;
         }

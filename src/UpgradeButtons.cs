@@ -76,6 +76,11 @@ public class UpgradeButtons : MonoBehaviour
     /// </summary>
     private void OnEnable()
     {
+        // Leaving the screen stops the notice and gem-effect coroutines before they clear their
+        // flags, so the flags and the notice start afresh here.
+        notEnoughIsShowing = false;
+        txtNotEnoughCoins.gameObject.SetActive(false);
+        isOkToBuyGem = true;
         DataHolder.get.Load();
         UpdateValues();
     }

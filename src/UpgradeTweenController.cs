@@ -41,6 +41,7 @@ public class UpgradeTweenController : MonoBehaviour
     /// </summary>
     public void Hide()
     {
+        holder.transform.DOKill();
         holder.transform.localPosition = new Vector2(initialPosition.x, initialPosition.y);
         holder.transform.DOLocalMoveX(-800f, 0.7f).SetEase(Ease.OutBack).OnComplete(OnCompleteHiding);
         blackBG.SetActive(false);

@@ -5,10 +5,9 @@ public class txtfilesample : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// Reads from Application.dataPath, which points inside the app package on device builds; a
-		// missing file makes ReadAllText throw.
-		string path = Application.dataPath + "/Resources/Positions.txt";
-		string content = File.ReadAllText(path);
+		// Loaded as a Resources asset, which device builds pack into the app instead of leaving
+		// as a file on disk.
+		string content = Resources.Load<TextAsset>("Positions").text;
 		Debug.Log(content);
 
 	}

@@ -311,7 +311,7 @@ public class Jobs01To07Tests : GameTest
         float speed = Car.MovementSpeed;
         Run("collide Car Ramp");
         Assert.Equal(speed + 10f, Car.MovementSpeed, 3);
-        Run("wait 0.6", "uncollide Car Ramp", "collide Car Road");
+        Run("collide Car Road", "wait 0.6", "uncollide Car Ramp", "collide Car Road");   // the first within 0.5 s: no landing
         Assert.Equal(speed, Car.MovementSpeed, 3);
         Assert.Contains("MasterAudio: play Land", Log.ToString());
 

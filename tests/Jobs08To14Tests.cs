@@ -232,7 +232,9 @@ public class Jobs08To14Tests : GameTest
 
         // The ad continue.
         Crash();
+        int gems = GameCore.PlayerData.Gem;
         Run("click WatchAd");
+        Assert.Equal(gems, GameCore.PlayerData.Gem);   // the ad pays for it
         Assert.False(PlayerMover.isDead || panel.activeSelf || Find("Roadblock").activeSelf);
         Assert.Contains("GAProgressionStatusStart ContinueGame_WatchVideoAd", Log.ToString());
 
@@ -321,23 +323,30 @@ public class Jobs08To14Tests : GameTest
     [Fact]
     public async Task Job14_OnlineBoardThroughTheServer_AndFallback()
     {
-        int port = FreePort();
         string dll = Path.Combine(Program.FindRepo(AppContext.BaseDirectory), "stubs", "LeaderboardServer", "bin", "Debug", "net10.0", "LeaderboardServer.dll");
-        Process server = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" 127.0.0.1:" + port + " YOUR_DREAMLO_PRIVATE_CODE YOUR_DREAMLO_PUBLIC_CODE")
-        { RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false });
-        try
+        async Task<Process> Serve(int port, string privateCode, params string[] entries)
         {
+            Process started = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" 127.0.0.1:" + port + " " + privateCode + " YOUR_DREAMLO_PUBLIC_CODE")
+            { RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false });
             using (HttpClient http = new HttpClient(new HttpClientHandler { UseProxy = false }) { Timeout = TimeSpan.FromSeconds(2) })
             {
-                string add = "http://127.0.0.1:" + port + "/lb/YOUR_DREAMLO_PRIVATE_CODE/add/";
+                string add = "http://127.0.0.1:" + port + "/lb/" + privateCode + "/add/";
                 for (int i = 0; ; i++)
                 {
-                    try { await http.GetStringAsync(add + "Roxas/10/5000"); break; }
+                    try { await http.GetStringAsync(add + entries[0]); break; }
                     catch (Exception) when (i < 100) { await Task.Delay(100); }
                 }
-                foreach (string entry in new[] { "Binay/20/3000", "Poe/5/100000", "Miriam/1200/2500000", "Bayaw/1/10", "Duterte/30/2100000000" })
+                foreach (string entry in entries.Skip(1))
                     await http.GetStringAsync(add + entry);
             }
+            return started;
+        }
+        int port = FreePort();
+        string[] board = { "Roxas/10/5000", "Binay/20/3000", "Poe/5/100000", "Miriam/1200/2500000", "Bayaw/1/10", "Duterte/30/2100000000" };
+        Process server = await Serve(port, "YOUR_DREAMLO_PRIVATE_CODE", board);
+        Process refusing = null;
+        try
+        {
             // Roxas has two runs not yet sent; my records differ from the board.
             PlayerPrefs.SetInt("PoeUsed", 3);
             PlayerPrefs.SetInt("RoxasUsedTmp", 2);
@@ -357,11 +366,24 @@ public class Jobs08To14Tests : GameTest
             Assert.Equal("Miriam", Get<Image>("UsedPic1").sprite.name);
             Assert.Equal(0, PlayerPrefs.GetInt("RoxasUsedTmp"));
             Assert.Equal(new[] { 12, 5300, 1200 }, new[] { PlayerPrefs.GetInt("RoxasUsedLast"), PlayerPrefs.GetInt("RoxasTraveledLast"), PlayerPrefs.GetInt("MiriamUsedLast") });
+
+            // A board that refuses the upload (it takes another private code): the runs stay pending.
+            int refusingPort = FreePort();
+            board[0] = "Roxas/12/5300";
+            refusing = await Serve(refusingPort, "ANOTHER_PRIVATE_CODE", board);
+            Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + refusingPort);
+            DataHolder.RoxasUsedTmp = 1;
+            DataHolder.RoxasTraveledTmp = 40;
+            Run("click OnlineToggle", "click OnlineToggle", "wait 2");
+            Assert.Equal(new[] { 1, 40 }, new[] { PlayerPrefs.GetInt("RoxasUsedTmp"), PlayerPrefs.GetInt("RoxasTraveledTmp") });
         }
         finally
         {
-            server.Kill(true);
-            server.WaitForExit();
+            foreach (Process running in new[] { server, refusing }.Where(p => p != null))
+            {
+                running.Kill(true);
+                running.WaitForExit();
+            }
         }
 
         // No answer (the proxy at a closed port): the last known records show.
@@ -440,6 +462,8 @@ public class Jobs08To14Tests : GameTest
         {
             foreach (string goal in done[i])
                 PlayerPrefs.SetInt("Mission" + goal, 1);
+            if (i > 0)
+                DataHolder.get.Load();   // the kept DataHolder does not reload on a scene load
             LoadGamePlay();
             Assert.Equal(stages[i], Txt("CurrentMission"));
         }

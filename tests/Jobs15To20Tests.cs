@@ -180,6 +180,12 @@ public class Jobs15To20Tests : GameTest
         Run("click BalikBayanOfGems");
         Assert.Equal(total + 1500, DataHolder.Gem);
         Assert.Equal(0f, DataHolder.Coin);
+        // Leaving the shop within the 2 s does not keep it locked.
+        Run("click UpgradeBack", "wait 0.8");
+        OpenShop();
+        DataHolder.Coin = 10000;
+        Run("click PileOfGems");
+        Assert.Equal(total + 1520, DataHolder.Gem);
     }
 
     // ---- 16 Settings and sound ----
@@ -249,12 +255,13 @@ public class Jobs15To20Tests : GameTest
         Run("click MagnetBuy", "click UpgradeBack", "wait 0.8");
         Assert.Contains("MusicVolumeValue = 1 (float)", SavedPrefs());   // never set: the first-run volume
 
+        DataHolder.Coin += 2;   // not yet saved
         Engine.LoadScene("GamePlay");   // as Restart and Main menu do
         Run("wait 0.1");
         foreach (GameObject singleton in singletons)
             Assert.Same(singleton, Assert.Single(Engine.AllObjects, go => go.name == singleton.name));
         Assert.Equal(1, DataHolder.MagnetLvl);
-        Assert.Equal(0.5f, DataHolder.Coin);
+        Assert.Equal(2.5f, DataHolder.Coin);
         Assert.Equal(3, DataHolder.Gem);
         Assert.Equal("Poe", GameCore.PlayerData.CharacterSelected);
 
@@ -405,6 +412,7 @@ public class Jobs15To20Tests : GameTest
         StartRun();
         Renderer body = Get<Renderer>("RendererBlinker");
         Assert.Equal(unlit, body.material.shader.name);
+        UnityEngine.Object.Instantiate(body.gameObject);   // a second blinking part: the recovery time still runs once
         Crash();
         Run("click Continue");
         // Faded out and in every 0.3 s: seen every 0.1 s for 4.8 s, alpha goes from near 1 to

@@ -47,7 +47,7 @@ namespace UnityEngine
         static double pendingLoadAt;
         static double time;
         static double fixedTime;
-        static int frame;
+        internal static int frame;
 
         /// <summary>
         /// Name of the loaded scene (null before the first load).

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Resources (UnityEngine): Load reads a ScriptableObject from <Application.dataPath>/Resources/<path>.json into its public fields.
+// Stand-in for Unity's Resources (UnityEngine): Load reads a ScriptableObject from <Application.dataPath>/Resources/<path>.json into its public fields, and a TextAsset from <path>.txt.
 using System.IO;
 using System.Text.Json;
 
@@ -13,6 +13,11 @@ namespace UnityEngine
         /// </summary>
         public static T Load<T>(string path) where T : Object
         {
+            if (typeof(T) == typeof(TextAsset))
+            {
+                string textFile = Path.Combine(Application.dataPath, "Resources", path + ".txt");
+                return File.Exists(textFile) ? new TextAsset { text = File.ReadAllText(textFile), name = Path.GetFileName(path) } as T : null;
+            }
             string file = Path.Combine(Application.dataPath, "Resources", path + ".json");
             if (!File.Exists(file))
                 return null;

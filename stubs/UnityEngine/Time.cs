@@ -1,4 +1,4 @@
-// Stand-in for Unity's Time (UnityEngine): the frame times the engine loop (Engine.Step) sets, and the time scale.
+// Stand-in for Unity's Time (UnityEngine): the frame times and count the engine loop (Engine.Step) sets, and the time scale.
 namespace UnityEngine
 {
     public static class Time
@@ -11,5 +11,7 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; internal set; }
 
         public static float timeScale { get; set; } = 1f;
+
+        public static int frameCount { get { return Engine.frame; } }
     }
 }
