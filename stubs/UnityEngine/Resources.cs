@@ -13,15 +13,11 @@ namespace UnityEngine
         /// </summary>
         public static T Load<T>(string path) where T : Object
         {
-            if (typeof(T) == typeof(TextAsset))
-            {
-                string textFile = Path.Combine(Application.dataPath, "Resources", path + ".txt");
-                return File.Exists(textFile) ? new TextAsset { text = File.ReadAllText(textFile), name = Path.GetFileName(path) } as T : null;
-            }
-            string file = Path.Combine(Application.dataPath, "Resources", path + ".json");
+            bool isText = typeof(T) == typeof(TextAsset);
+            string file = Path.Combine(Application.dataPath, "Resources", path + (isText ? ".txt" : ".json"));
             if (!File.Exists(file))
                 return null;
-            T asset = JsonSerializer.Deserialize<T>(File.ReadAllText(file), options);
+            T asset = isText ? new TextAsset { text = File.ReadAllText(file) } as T : JsonSerializer.Deserialize<T>(File.ReadAllText(file), options);
             if (asset != null)
                 asset.name = Path.GetFileName(path);
             return asset;
