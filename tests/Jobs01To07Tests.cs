@@ -119,7 +119,7 @@ public class Jobs01To07Tests : GameTest
         Assert.InRange(Car.transform.position.z, 10f, 100f);
         Get<ResultsPanel>("ResultsPanel").MainMenuButton();
         Run("wait 2");
-        Assert.False(GameCore.IsGameStart);          // issue 4 mend 6: the start flag is cleared on a reload
+        Assert.False(GameCore.IsGameStart);          // the start flag is cleared on a reload
         Assert.True(On("Title") && On("PlayButton"));
         Assert.Equal(0f, Car.transform.position.z, 2);
 
@@ -245,7 +245,7 @@ public class Jobs01To07Tests : GameTest
         Assert.Equal(Vector3.zero, poe.localPosition);               // down to the second
         Assert.True(On("JumpParticle") && On("JumpParticle2"));
 
-        // Issue 4 mend 1: the choice survives Play and the chosen racer spawns beside the road.
+        // The choice survives Play and the chosen racer spawns beside the road.
         Assert.Equal("Poe", GameCore.PlayerData.CharacterSelected);
         Assert.Equal("Poe", poe.name);
         Assert.True(poe.gameObject.activeSelf);

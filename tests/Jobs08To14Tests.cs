@@ -35,7 +35,7 @@ public class Jobs08To14Tests : GameTest
         Run("wait 1");
         Assert.Contains("play SackPickUp", Log.ToString());
         Assert.Equal("51", Txt("CoinNumber"));
-        // Above 50 the count is pushed to the missions (issue 4, mend 3).
+        // Above 50 the count is pushed to the missions.
         Assert.Equal(50, MissionManager.CoinsCollected);
         Assert.Equal(1, DataHolder.Mission1_1);
 
@@ -57,7 +57,7 @@ public class Jobs08To14Tests : GameTest
         PlayerMover mover = Get<PlayerMover>("Car");
         MotionBlur blur = Get<MotionBlur>("MainCamera");
         float speed = mover.MovementSpeed;
-        // Each pick-up reports to its mission hook (issue 4, mend 5), at the stage it counts for.
+        // Each pick-up reports to its mission hook, at the stage it counts for.
         DataHolder.currentMission = 3;
         Run("trigger MagnetPwr Car");
         Assert.Equal(1, DataHolder.Mission3_2);
@@ -107,7 +107,7 @@ public class Jobs08To14Tests : GameTest
         Run("wait 0.2");
         Assert.False(Find("MissionPanel").activeSelf);
 
-        // Jump-overs are counted as the car leaves the trigger, by kind (issue 4, mend 2).
+        // Jump-overs are counted as the car leaves the trigger, by kind.
         Run("click PlayButton", "wait 4");
         for (int i = 0; i < 5; i++)
             Run("untrigger ObstacleGroup2/JumpOver Car");
@@ -127,7 +127,7 @@ public class Jobs08To14Tests : GameTest
         Assert.StartsWith("Buy a Float Upgrade|", Lines());
         Assert.Equal(1, DataHolder.MissionSet1);
 
-        // Stage 2 (issue 11): an upgrade bought, five rallyists jumped over in the third kind of
+        // Stage 2: an upgrade bought, five rallyists jumped over in the third kind of
         // obstacle group, and a front crash into a vendor.
         Run("wait 1.2", "click UpgradeButton", "wait 0.8", "click MagnetBuy", "click UpgradeBack", "wait 0.8");
         Assert.Equal(1, DataHolder.Mission2_1);
@@ -319,7 +319,7 @@ public class Jobs08To14Tests : GameTest
         Assert.Contains("OpenURL: http://www.news.example", Log.ToString());
     }
 
-    /// <summary>Issue 5: the online view against the leaderboard server stand-in, then without it.</summary>
+    /// <summary>The online view against the leaderboard server stand-in, then without it.</summary>
     [Fact]
     public async Task Job14_OnlineBoardThroughTheServer_AndFallback()
     {
