@@ -38,19 +38,19 @@ public class LeaderBoards : MonoBehaviour
 		Loading.SetActive(false);
 	}
 
-	public static bool line = false;
+	public static bool isOnline = false;
 
 	public void btnLine ()
 	{
-		if (line == false) {
+		if (isOnline == false) {
 			Clear ();
-			line = true;
+			isOnline = true;
 			OfflineOnlineButtonChanger.get.ChangeImage ();
 			Loading.SetActive (true);
 			DownloadHighscores ();
 		}
-		else if (line == true) {
-			line = false;
+		else if (isOnline == true) {
+			isOnline = false;
 			OfflineOnlineButtonChanger.get.ChangeImage ();
 			Loading.SetActive (false);
 			DisplayMyRecord ();
@@ -89,7 +89,7 @@ public class LeaderBoards : MonoBehaviour
 
 	public void DisplayOnlineScore()
 	{
-		if (line == false) {
+		if (isOnline == false) {
 			DisplayMyRecord ();
 			return;
 		}

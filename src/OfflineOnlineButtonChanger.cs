@@ -17,10 +17,10 @@ public class OfflineOnlineButtonChanger : MonoBehaviour
 
 	public void ChangeImage ()
 	{
-		if (LeaderBoards.line == true) {
+		if (LeaderBoards.isOnline == true) {
 			btnOfflineOnline.sprite = Online;
 		}
-		else if (LeaderBoards.line == false) {
+		else if (LeaderBoards.isOnline == false) {
 			btnOfflineOnline.sprite = Offline;
 		}
 	}
@@ -28,7 +28,7 @@ public class OfflineOnlineButtonChanger : MonoBehaviour
 	void OnDisable()
 	{
 		btnOfflineOnline.sprite = Offline;
-		LeaderBoards.line = false;
+		LeaderBoards.isOnline = false;
 		LeaderBoards.get.DisplayMyRecord ();
 	}
 }
