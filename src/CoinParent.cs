@@ -15,9 +15,9 @@ public class CoinParent : MonoBehaviour
 	{
 		// This goes negative once the group is behind the player, and at 13 units behind it
 		// deactivates.
-		float playerZ = this.transform.position.z - PlayerMover.get.transform.position.z;
+		float distance = this.transform.position.z - PlayerMover.get.transform.position.z;
 
-		if (playerZ < -13) 
+		if (distance < -13) 
 		{
 			this.gameObject.SetActive (false);
 		}

@@ -3,7 +3,7 @@ using UnityEngine;
 public class ConcreteChanger : MonoBehaviour
 {
     private Rigidbody ObjectRB;
-    private float OriginalRB;
+    private float OriginalMass;
 
     void OnEnable()
     {
@@ -11,12 +11,12 @@ public class ConcreteChanger : MonoBehaviour
         // Starts kinematic on every enable, so it stays put until the player hits it.
         ObjectRB.isKinematic = true;
         // The mass saved here is restored on disable, undoing the 0.1 set during speed-up.
-        OriginalRB = ObjectRB.mass;
+        OriginalMass = ObjectRB.mass;
     }
 
     void OnDisable()
     {
-        ObjectRB.mass = OriginalRB;
+        ObjectRB.mass = OriginalMass;
     }
 
     void OnCollisionEnter(Collision other)

@@ -6,9 +6,9 @@ public class DisableOnPass : MonoBehaviour {
 	void Update()
 	{
 		// Turns itself off once it is more than 26 units behind the player.
-		float playerZ = this.transform.position.z - PlayerMover.get.transform.position.z;
+		float distance = this.transform.position.z - PlayerMover.get.transform.position.z;
 
-		if (playerZ < -26) 
+		if (distance < -26) 
 		{
 			this.gameObject.SetActive (false);
 		}

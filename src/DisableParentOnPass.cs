@@ -5,9 +5,9 @@ public class DisableParentOnPass : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
-		float playerZ = transform.position.z - PlayerMover.get.transform.position.z;
+		float distance = transform.position.z - PlayerMover.get.transform.position.z;
 
-		if (playerZ < -13) 
+		if (distance < -13) 
 		{
 			// Turns off the whole parent once this child is more than 13 units behind.
 			transform.parent.gameObject.SetActive (false);

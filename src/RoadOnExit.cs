@@ -18,9 +18,9 @@ public class RoadOnExit : MonoBehaviour {
 		}
 
 		// Negative once the player is ahead; below -39 this piece is behind and gets recycled.
-		float Distance = transform.position.z - PlayerMover.get.transform.position.z;
+		float distance = transform.position.z - PlayerMover.get.transform.position.z;
 
-		if(Distance < -39)
+		if(distance < -39)
 		{
 			// Set before the coroutine starts so later frames do not spawn a second piece.
 			Spawned = true;

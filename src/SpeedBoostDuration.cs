@@ -13,7 +13,7 @@ public class SpeedBoostDuration : MonoBehaviour
     public GameObject MainCamera;
     private float maxValue;
     private float Duration;
-    private float tmpMovement;
+    private float baseSpeed;
 
     public static SpeedBoostDuration get;
 
@@ -65,13 +65,13 @@ public class SpeedBoostDuration : MonoBehaviour
         PlayerMover.OnSpeedUp = true;
         // This records the speed before any boost increments. OnDisable writes it back, so the
         // gain never outlasts the boost.
-        tmpMovement = PlayerMover.get.MovementSpeed;
+        baseSpeed = PlayerMover.get.MovementSpeed;
     }
 
     void OnDisable()
     {
         PlayerMover.OnSpeedUp = false;
-        PlayerMover.get.MovementSpeed = tmpMovement;
+        PlayerMover.get.MovementSpeed = baseSpeed;
     }
 
     void Update()
@@ -107,28 +107,28 @@ public class SpeedBoostDuration : MonoBehaviour
 
             // Adds 1 per frame up to a cap set by the base speed: below 35 caps at 55, below 45 at
             // 65, below 55 at 70, below 65 at 75. At 65 or more, nothing is added.
-            if (tmpMovement < 35f)
+            if (baseSpeed < 35f)
             {
                 if (PlayerMover.get.MovementSpeed < 55f)
                 {
                     PlayerMover.get.MovementSpeed += 1f;
                 }
             }
-            else if (tmpMovement < 45f)
+            else if (baseSpeed < 45f)
             {
                 if (PlayerMover.get.MovementSpeed < 65)
                 {
                     PlayerMover.get.MovementSpeed += 1f;
                 }
             }
-            else if (tmpMovement < 55f)
+            else if (baseSpeed < 55f)
             {
                 if (PlayerMover.get.MovementSpeed < 70f)
                 {
                     PlayerMover.get.MovementSpeed += 1f;
                 }
             }
-            else if (tmpMovement < 65)
+            else if (baseSpeed < 65)
             {
                 if (PlayerMover.get.MovementSpeed < 75f)
                 {
