@@ -6,9 +6,8 @@ public class MaterialRandomizer : MonoBehaviour
 
     private void OnEnable()
     {
-        var numMaterials = Materials.Length;
         // Picks a random entry each time the object is enabled. Random.Range with int bounds
         // excludes the upper bound, so every index is valid. An empty array throws here.
-        GetComponent<Renderer>().material = Materials[Random.Range(0, numMaterials)];
+        GetComponent<Renderer>().material = Materials[Random.Range(0, Materials.Length)];
     }
 }

@@ -132,9 +132,7 @@ public class Player : IPlayer
     {
         get
         {
-            string data = PlayerPrefs.GetString("PowerupData", string.Empty);
-            JSONObject json = new JSONObject(data);
-            return json;
+            return new JSONObject(PlayerPrefs.GetString("PowerupData", string.Empty));
         }
     }
 
@@ -142,9 +140,7 @@ public class Player : IPlayer
     {
         get
         {
-            string data = PlayerPrefs.GetString("MissionData", string.Empty);
-            JSONObject json = new JSONObject(data);
-            return json;
+            return new JSONObject(PlayerPrefs.GetString("MissionData", string.Empty));
         }
     }
 
