@@ -126,8 +126,8 @@ public class DataHolder : MonoBehaviour
         }
         else if (get != this)
         {
-            // Destroy is deferred to the end of the frame, so a duplicate still gets OnEnable and
-            // runs Load before it goes away.
+            // Destroy is deferred to the end of the frame, so a duplicate still gets OnEnable
+            // before it goes away.
             Destroy(this.gameObject);
         }
     }

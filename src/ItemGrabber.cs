@@ -8,8 +8,8 @@ using UnityEngine;
 public class ItemGrabber : MonoBehaviour
 {
     /// <summary>
-    /// Selects the branch in GetItem. ITEMS.Name, ITEMS.PowerUp's siblings aside, has no branch, so
-    /// a spawn point left at Name spawns nothing.
+    /// Selects the branch in GetItem. ITEMS.Name alone has no branch, so a spawn point left at Name
+    /// spawns nothing.
     /// </summary>
     public ITEMS item;
     /// <summary>
