@@ -17,7 +17,8 @@ namespace UnityEngine
             string file = Path.Combine(Application.dataPath, "Resources", path + (isText ? ".txt" : ".json"));
             if (!File.Exists(file))
                 return null;
-            T asset = isText ? new TextAsset { text = File.ReadAllText(file) } as T : JsonSerializer.Deserialize<T>(File.ReadAllText(file), options);
+            string content = File.ReadAllText(file);
+            T asset = isText ? new TextAsset { text = content } as T : JsonSerializer.Deserialize<T>(content, options);
             if (asset != null)
                 asset.name = Path.GetFileName(path);
             return asset;
